@@ -9,7 +9,6 @@ using rescueteam.ui.extra;
 using ni.animation;
 using ni.animation.mesh;
 using ni.camera;
-using ni.core;
 using ni.events;
 using ni.game.achievements;
 using ni.game.based;
@@ -21,7 +20,6 @@ using ni.game.logic.craft;
 using ni.game.logic.features;
 using ni.game.logic.workqueue;
 using ni.game.tutorial;
-using ni.logic.system;
 using ni.manuscript;
 using ni.ui;
 using ni.utils;
@@ -31,7 +29,6 @@ using ni.utils.material;
 using ni.utils.math;
 using ni.utils.mesh;
 using ni.utils.str;
-using OdinSerializer;
 using UnityEngine;
 
 
@@ -1156,6 +1153,7 @@ namespace rescueteam
         private static readonly Str str_DataWindows_evidence = Str.create("Data/Windows/evidence");
         private static readonly Str str_DataWindows_criminalTags = Str.create("Data/Windows/criminalTags");
         private static readonly Str str_DataWindows_MessageGodBox = Str.create("Data/Windows/MessageGodBox");
+        private static readonly Str str_DataWindows_DialogScreen = Str.create("Data/Windows/DialogScreen");
         private static readonly Str str_DataWindows_ExtraBox = Str.create("Data/Windows/ExtraBox");
         private static readonly Str str_DataWindows_ExtraBox1 = Str.create("Data/Windows/ExtraBox1");
 

@@ -1,8 +1,6 @@
-using ni.achievements;
 using ni.camera;
-using ni.commands;
-using ni.commands.managing;
 using ni.events;
+using ni.game.logic;
 using ni.game.achievements;
 using ni.game.based;
 using ni.game.based.text;
@@ -11,12 +9,9 @@ using ni.game.gameresources.events;
 using ni.game.tutorial;
 using ni.manuscript;
 using ni.ui;
-using ni.ui.windows;
 using ni.utils;
 using ni.utils.str;
-using ScottGarland;
 using UnityEngine;
-using TMPro;
 
 namespace rescueteam.ui
 {
@@ -25,8 +20,8 @@ namespace rescueteam.ui
 		private static bool isWindowShown;
 		public Vector3 myPositionOffset = Vector3.zero;
 
-		private static JobHandle myShowQueueJob;
-		private static JobHandle myCancelShowAchieveTooltipJob;
+		private static Job myShowQueueJob;
+		private static Job myCancelShowAchieveTooltipJob;
 
 		private MeshAnimatorObject myAchieveIcon;
 		private TextObjectTMP myCollectedAchievesText;
@@ -35,12 +30,12 @@ namespace rescueteam.ui
 		private TextObjectTMP myClickToContinueText;
 		private string myCollectedString;
 
-		private ITween myTween1 = null;
-		private ITween myTween2 = null;
+		private Tween myTween1 = null;
+		private Tween myTween2 = null;
 		private NIButtonMesh myOkButton = null;
 
 		private IListenerHolder myActionEventListenerHolder;
-		private ITween myClickToContinueTextTween = null;
+		private Tween myClickToContinueTextTween = null;
 
 		private const float lineSpacing = 0.01f;
 
@@ -66,7 +61,7 @@ namespace rescueteam.ui
 				myOkButton.addListener((btn) => {cancelShow ();});
 			}
 
-			myActionEventListenerHolder = Ref.events.registerListener<ActionEvent>((evt) =>
+			myActionEventListenerHolder = GameLogic.Instance.eventManager.registerListener<ActionEvent>((evt) =>
 				{
 					string act = evt.ACTION;
 					if (act == "gameplay:started")
@@ -80,7 +75,7 @@ namespace rescueteam.ui
 					}
 					else if (act == "levelCompleted")
 					{
-						Ref.commander.post (0, () => { cancelShow (); }, "CancelShowAchieveFoundWindowJob", false, 0);
+						GameLogic.Instance.globalTimer.CallDelayed(0, () => { cancelShow (); }, "CancelShowAchieveFoundWindowJob");
 					}
 				});
 
@@ -104,10 +99,10 @@ namespace rescueteam.ui
 		{
 			if (myShowQueueJob == null)
 			{
-				myShowQueueJob = Ref.scheduler.post(2500, () =>
+				myShowQueueJob = GameLogic.Instance.gameTimer.CallDelayed(2500, () =>
 					{
 						if (!isWindowShown
-							&& !Info.UI.isWindowOnTop()
+							&& !GameLogic.Instance.windowManager.isWindowOnTop()
 							&& !TutorialManager.isTutorialActive())
 						{
 							if (AchieveManager.isShowQueueEmpty())
@@ -125,7 +120,7 @@ namespace rescueteam.ui
 
 		private void destroyShowJob()
 		{
-			Ref.scheduler.cancel(myShowQueueJob);
+			GameLogic.Instance.gameTimer.kill(myShowQueueJob);
 			myShowQueueJob = null;
 		}
 
@@ -136,12 +131,12 @@ namespace rescueteam.ui
 
 			if (myTween1 == null)
 			{
-				myTween1 = new TweenMulti (new ITween[] {
-					new TweenFloat (0.5f, 0.6f, 1.06f, OutQuad.ease, (value) => {
+				myTween1 = new TweenMulti (new Tween[] {
+					new TFloat (0.5f, 0.6f, 1.06f, TweenFunctions.outQuad, (value) => {
 							float val = (float)value;
 							transform.localScale = new Vector3 (val, val, transform.localScale.z);
 						}),
-						new TweenFloat (0.1f, 1.06f, 1f, InQuad.ease, (value) => {
+						new TFloat (0.1f, 1.06f, 1f, TweenFunctions.inQuad, (value) => {
 							float val = (float)value;
 							transform.localScale = new Vector3 (val, val, transform.localScale.z);
 						})
@@ -149,17 +144,17 @@ namespace rescueteam.ui
 			}
 
 			myTween1.start ();
-			TweenN.add (myTween1);
+			MF.animator.addTween (myTween1);
 
 			if (myTween2 == null)
 			{
-				myTween2 = new TweenFloat (0.5f, -0.3f, 0, null, (value) => {
+				myTween2 = new TFloat (0.5f, -0.3f, 0, null, (value) => {
 						transform.localPosition = new Vector3 (myPositionOffset.x, myPositionOffset.y + (float)value, myPositionOffset.z);
 					});
 			}
 
 			myTween2.start ();
-			TweenN.add (myTween2);
+			MF.animator.addTween (myTween2);
 
 			if (myClickToContinueText != null)
 			{
@@ -167,7 +162,7 @@ namespace rescueteam.ui
 				{
 					myClickToContinueTextTween = new TweenMulti(TweenTextObjectAlpha.create(myClickToContinueText, false, 1f, 0f, 1f)).setLooped(true);
 				}
-				TweenN.add(myClickToContinueTextTween);
+				MF.animator.addTween(myClickToContinueTextTween);
 			}
 		}
 
@@ -175,15 +170,15 @@ namespace rescueteam.ui
 		{
 			if (myTween1 != null)
 			{
-				TweenN.remove (myTween1);
+				MF.animator.removeTween (myTween1);
 			}
 			if (myTween2 != null)
 			{
-				TweenN.remove (myTween2);
+				MF.animator.removeTween (myTween2);
 			}
 			if (myClickToContinueTextTween != null)
 			{
-				TweenN.remove (myClickToContinueTextTween);
+				MF.animator.removeTween (myClickToContinueTextTween);
 			}
 
 			if (myOkButton != null)
@@ -213,16 +208,16 @@ namespace rescueteam.ui
 				myAchieveIcon.setMesh(achieve.getIcon());
 			}
 
-			Ref.sound.play ("achiev_recieved", false, 8, false);
+			GameLogic.Instance.soundManager.play ("achiev_recieved", false, 8, false);
 			
 			showNow();
 			isWindowShown = true;
 
 			if (myCancelShowAchieveTooltipJob != null)
 			{
-				Ref.commander.cancel(myCancelShowAchieveTooltipJob);
+				GameLogic.Instance.globalTimer.kill(myCancelShowAchieveTooltipJob);
 			}
-			myCancelShowAchieveTooltipJob = Ref.commander.post(GameSettings.getAchieveTooltipShowTime(), () => { cancelShow(); }, "CancelShowAchieveTooltipJob", false, 0);
+			myCancelShowAchieveTooltipJob = GameLogic.Instance.globalTimer.CallDelayed(A.d.C("timeToShowAchieveFoundPopup"), () => { cancelShow(); }, "CancelShowAchieveTooltipJob");
 		}
 
 		public void cancelShow()
@@ -231,14 +226,14 @@ namespace rescueteam.ui
 			{
 				if (myCancelShowAchieveTooltipJob != null)
 				{
-					Ref.commander.cancel(myCancelShowAchieveTooltipJob);
+					GameLogic.Instance.globalTimer.kill(myCancelShowAchieveTooltipJob);
 					myCancelShowAchieveTooltipJob = null;
 				}
 
 				hideNow ();
 				isWindowShown = false;
 
-				Info.UI.setModalWindow (false);
+				GameLogic.Instance.windowManager.setModalWindow (false);
 				ManuscriptEngine.allowExecution (true);
 			}
 		}

@@ -1,11 +1,7 @@
-using ni.commands;
 using ni.game.based;
 using ni.game.based.text;
 using ni.game.based.ui;
 using ni.ui;
-using ni.ui.windows;
-using ScottGarland;
-using TMPro;
 using ni.game.achievements;
 using ni.utils.str;
 using ni.camera;

@@ -1,12 +1,8 @@
 using System;
-using ni.commands;
-using ni.commands.managing;
 using ni.events;
+using ni.game.logic;
 using ni.game.based.text;
 using ni.ui;
-using ni.ui.windows;
-using TMPro;
-using ScottGarland;
 
 namespace rescueteam.ui
 {
@@ -17,7 +13,7 @@ namespace rescueteam.ui
 		private TextObjectTMP myClickToContinueText;
 		private TextObjectTMP myText;
 
-		private ITween myClickToContinueTextTween = null;
+		private Tween myClickToContinueTextTween = null;
 		private IListenerHolder myClickEventListener;
 
 		private const int clickListenerDelayInMilliseconds = 100;
@@ -31,21 +27,21 @@ namespace rescueteam.ui
 			myClickToContinueText = getChildByName<TextObjectTMP> ("ClickToContinueText");
 			myClickToContinueTextTween = new TweenMulti(TweenTextObjectAlpha.create(myClickToContinueText, false, 1f, 0f, 1f)).setLooped(true);
 
-			TweenN.add(myClickToContinueTextTween);
+			MF.animator.addTween(myClickToContinueTextTween);
 
-			Ref.commander.post (clickListenerDelayInMilliseconds, () => 
+			GameLogic.Instance.globalTimer.CallDelayed(clickListenerDelayInMilliseconds, () => 
 				{
 					myClickEventListener = listenEvents<MouseClickEvent>((evt) =>
 					{
 						destroy ();
 					});
-				}, "ClickEventListenerDelayJob", false, 0);
+				}, "ClickEventListenerDelayJob");
 
 			addDestroyHandler (() => 
 				{
 					if (myClickToContinueTextTween != null)
 					{
-						TweenN.remove (myClickToContinueTextTween);
+						MF.animator.removeTween (myClickToContinueTextTween);
 						myClickToContinueTextTween.destroy (false);
 					}
 

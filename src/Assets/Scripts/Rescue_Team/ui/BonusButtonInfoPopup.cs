@@ -3,8 +3,6 @@ using ni.game.based.text;
 using ni.game.based.ui;
 using ni.ui;
 using ni.utils.str;
-using ScottGarland;
-using TMPro;
 using UnityEngine;
 
 namespace rescueteam.ui

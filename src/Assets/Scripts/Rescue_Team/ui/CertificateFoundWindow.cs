@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using ni.commands;
-using ni.commands.managing;
 using ni.events;
+using ni.game.logic;
 using ni.game.based;
 using ni.game.based.text;
 using ni.game.based.ui;
@@ -10,7 +9,6 @@ using ni.game.tutorial;
 using ni.manuscript;
 using ni.ui;
 using ni.utils.str;
-using ScottGarland;
 using UnityEngine;
 
 namespace rescueteam.ui
@@ -20,8 +18,8 @@ namespace rescueteam.ui
 		public static bool isWindowShown = false;
 		public Vector3 myPositionOffset = Vector3.zero;
 
-		private ITween myTween1 = null;
-		private ITween myTween2 = null;
+		private Tween myTween1 = null;
+		private Tween myTween2 = null;
 		private NIButtonMesh myOkButton = null;
 
 		private IListenerHolder myActionEventListenerHolder;
@@ -53,7 +51,7 @@ namespace rescueteam.ui
 		{
 			base.onCreated();
 
-			myActionEventListenerHolder = Ref.events.registerListener<ActionEvent>((ActionEvent evt) =>
+			myActionEventListenerHolder = GameLogic.Instance.eventManager.registerListener<ActionEvent>((ActionEvent evt) =>
 				{
 					if (evt.ACTION == "levelCompleted")
 					{
@@ -89,11 +87,11 @@ namespace rescueteam.ui
 		private void showItem(int itemIndex)
 		{
 			if (!isWindowShown
-			    && !Info.UI.isWindowOnTop()
+			    && !GameLogic.Instance.windowManager.isWindowOnTop()
 			    && !TutorialManager.isTutorialActive())
 			{
 				ManuscriptEngine.allowExecution(false);
-				Info.UI.setModalWindow(true);
+				GameLogic.Instance.windowManager.setModalWindow(true);
 
 				TextObjectTMP titleText = getChildByName<TextObjectTMP>("WindowTitleText");
 				titleText.setText("%sert_bug" + (itemIndex + 1) + "%");
@@ -147,12 +145,12 @@ namespace rescueteam.ui
 			#pragma warning restore
 			if (myTween1 == null)
 			{
-				myTween1 = new TweenMulti (new ITween[] {
-					new TweenFloat (0.5f, 0.6f, 1.06f, OutQuad.ease, (value) => {
+				myTween1 = new TweenMulti (new Tween[] {
+					new TFloat (0.5f, 0.6f, 1.06f, TweenFunctions.outQuad, (value) => {
 							float val = (float) value;
 							transform.localScale = new Vector3 (val, val, transform.localScale.z);
 						}),
-						new TweenFloat (0.1f, 1.06f, 1f, InQuad.ease, (value) => {
+						new TFloat (0.1f, 1.06f, 1f, TweenFunctions.inQuad, (value) => {
 							float val = (float) value;
 							transform.localScale = new Vector3 (val, val, transform.localScale.z);
 						})
@@ -160,29 +158,29 @@ namespace rescueteam.ui
 			}
 
 			myTween1.start ();
-			TweenN.add (myTween1);
+			MF.animator.addTween (myTween1);
 
 			if (myTween2 == null)
 			{
-				myTween2 = new TweenFloat (0.5f, -0.3f, 0, null, (value) => {
+				myTween2 = new TFloat (0.5f, -0.3f, 0, null, (value) => {
 							transform.localPosition = new Vector3(myPositionOffset.x, myPositionOffset.y + (float) value, myPositionOffset.z);
 						});
 			}
 
 			myTween2.start ();
-			TweenN.add (myTween2);
+			MF.animator.addTween (myTween2);
 		}
 
 		protected override void onHide()
 		{
 			if (myTween1 != null)
 			{
-				TweenN.remove (myTween1);
+				MF.animator.removeTween (myTween1);
 			}
 
 			if (myTween2 != null)
 			{
-				TweenN.remove (myTween2);
+				MF.animator.removeTween (myTween2);
 			}
 
 			if (myOkButton != null)
@@ -198,7 +196,7 @@ namespace rescueteam.ui
 				hideNow ();
 				isWindowShown = false;
 
-				Info.UI.setModalWindow (false);
+				GameLogic.Instance.windowManager.setModalWindow (false);
 				ManuscriptEngine.allowExecution (true);
 			}
 		}

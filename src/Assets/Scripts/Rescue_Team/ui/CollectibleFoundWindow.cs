@@ -1,5 +1,3 @@
-using ni.commands;
-using ni.commands.managing;
 using ni.events;
 using ni.game.based;
 using ni.game.based.text;
@@ -10,7 +8,6 @@ using ni.game.tutorial;
 using ni.manuscript;
 using ni.ui;
 using ni.utils.str;
-using ScottGarland;
 using UnityEngine;
 using rescueteam.logic;
 
@@ -22,8 +19,8 @@ namespace rescueteam.ui
 
 		public Vector3 myPositionOffset = Vector3.zero;
 
-		private ITween myTween1 = null;
-		private ITween myTween2 = null;
+		private Tween myTween1 = null;
+		private Tween myTween2 = null;
 		private NIButtonMesh myOkButton = null;
 
 		private IListenerHolder myActionEventListenerHolder;
@@ -33,23 +30,23 @@ namespace rescueteam.ui
 		{
 			base.onCreated();
 
-			myActionEventListenerHolder = Ref.events.registerListener<ActionEvent>((evt) =>
+			myActionEventListenerHolder = GameLogic.Instance.eventManager.registerListener<ActionEvent>((evt) =>
 				{
 					string act = evt.ACTION;
 					if (act == "levelCompleted")
 					{
-						Ref.commander.post (0, () => { cancelShow(); }, "CancelShowCraftCompleteWindowJob", false, 0);
+						GameLogic.Instance.globalTimer.CallDelayed(0, () => { cancelShow(); }, "CancelShowCraftCompleteWindowJob");
 					}
 				});
 
-			myCollectibleFoundEventListenerHolder = Ref.events.registerListener<CollectibleFoundEvent>((CollectibleFoundEvent evt) =>
+			myCollectibleFoundEventListenerHolder = GameLogic.Instance.eventManager.registerListener<CollectibleFoundEvent>((CollectibleFoundEvent evt) =>
 				{
 					if (!isWindowShown 
-						&& !Info.UI.isWindowOnTop()
+						&& !GameLogic.Instance.windowManager.isWindowOnTop()
 						&& !TutorialManager.isTutorialActive())
 					{
 						ManuscriptEngine.allowExecution(false);
-						Info.UI.setModalWindow(true);
+						GameLogic.Instance.windowManager.setModalWindow(true);
 
 						TextObjectTMP titleText = getChildByName<TextObjectTMP>("WindowTitleText");
 						if (evt.myIsPlant)
@@ -174,12 +171,12 @@ namespace rescueteam.ui
 
 			if (myTween1 == null)
 			{
-				myTween1 = new TweenMulti (new ITween[] {
-					new TweenFloat (0.5f, 0.6f, 1.06f, OutQuad.ease, (value) => {
+				myTween1 = new TweenMulti (new Tween[] {
+					new TFloat (0.5f, 0.6f, 1.06f, TweenFunctions.outQuad, (value) => {
 						float val = (float) value;
 						transform.localScale = new Vector3 (val, val, transform.localScale.z);
 					}),
-					new TweenFloat (0.1f, 1.06f, 1f, InQuad.ease, (value) => {
+					new TFloat (0.1f, 1.06f, 1f, TweenFunctions.inQuad, (value) => {
 						float val = (float) value;
 						transform.localScale = new Vector3 (val, val, transform.localScale.z);
 					})
@@ -187,29 +184,29 @@ namespace rescueteam.ui
 			}
 
 			myTween1.start ();
-			TweenN.add (myTween1);
+			MF.animator.addTween (myTween1);
 
 			if (myTween2 == null)
 			{
-				myTween2 = new TweenFloat (0.5f, -0.3f, 0, null, (value) => {
+				myTween2 = new TFloat (0.5f, -0.3f, 0, null, (value) => {
 					transform.localPosition = new Vector3(myPositionOffset.x, myPositionOffset.y + (float) value, myPositionOffset.z);
 				});
 			}
 
 			myTween2.start ();
-			TweenN.add (myTween2);
+			MF.animator.addTween (myTween2);
 		}
 
 		protected override void onHide()
 		{
 			if (myTween1 != null)
 			{
-				TweenN.remove (myTween1);
+				MF.animator.removeTween (myTween1);
 			}
 
 			if (myTween2 != null)
 			{
-				TweenN.remove (myTween2);
+				MF.animator.removeTween (myTween2);
 			}
 
 			if (myOkButton != null)
@@ -225,7 +222,7 @@ namespace rescueteam.ui
 				hideNow ();
 				isWindowShown = false;
 
-				Info.UI.setModalWindow (false);
+				GameLogic.Instance.windowManager.setModalWindow (false);
 				ManuscriptEngine.allowExecution (true);
 			}
 		}

@@ -5,7 +5,7 @@ using ni.game.logic;
 using ni.utils;
 using ni.game.logic.features;
 using UnityEngine;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 using ni.utils.math;
 using worker_queue = ni.utils.str.Str;
 using ni.game.logic.actions;
@@ -15,6 +15,8 @@ using ni.game.based;
 namespace rescueteam.logic {
 
 	public static class RescueTeamLogicHelper {
+
+		public static readonly int BOOSTERS_COUNT = A.d.C("boostersCount");
 
 		private static Str[] myWorkerIdleSequences = new Str[] {
 			SystemStrings.str_idle0,
@@ -110,8 +112,8 @@ namespace rescueteam.logic {
 		}
 
 		public static bool isShopItemPurchased(int itemNum) {
-			string saveName = A.L.g()?.ToString() + "_SHOP_ITEM_PURCHASED_" + itemNum.ToString();
-			return A.L.bgc.c(saveName);
+			string saveName = GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_SHOP_ITEM_PURCHASED_" + itemNum.ToString();
+			return GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(saveName, false);
 		}
 
 		public static Str getRandomIdleSequence(entity_id entity) {
@@ -145,7 +147,7 @@ namespace rescueteam.logic {
 		};
 
 		public static int getEvidenceVariableValue(int evidenceIndex) {
-			return A.L.bfz.getVariableValueAsInt(
+			return GameLogic.Instance.variablesManager.getVariableValueAsInt(
 					collectiblesList[evidenceIndex]);
 		}
 
@@ -154,13 +156,13 @@ namespace rescueteam.logic {
 		}
 
 		public static bool isEvidenceWasShown(int evidenceIndex) {
-			string s = A.L.g()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
-			return A.L.bgc.a(s, false);
+			string s = GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
+			return GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(s, false);
 		}
 
 		public static void setEvidenceTagShown(int evidenceIndex) {
-			string s = A.L.g()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
-			A.L.bgc.A(s, true);
+			string s = GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
+			GameLogic.Instance.userProfilesManager.setValueOfCurrentUserProfileByKey(s, true);
 		}
 
 		public static C.I<Str, Str> myCraftMap = new C.I<Str, Str>();
@@ -189,27 +191,27 @@ namespace rescueteam.logic {
 		}
 
 		public static int getCriminalTagVariableValue(int criminalTagIndex) {
-			return A.L.bfz.getVariableValueAsInt(Str.create("criminalTag" + criminalTagIndex.ToString()));
+			return GameLogic.Instance.variablesManager.getVariableValueAsInt(Str.create("criminalTag" + criminalTagIndex.ToString()));
 		}
 
 		public static bool isCriminalTagFound(int criminalTagIndex) {
-			return A.L.bgc.a(A.L.g()?.ToString() + "_CRIMINAL_TAG_FOUND_" +
+			return GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_CRIMINAL_TAG_FOUND_" +
 					criminalTagIndex.ToString(), false);
 		}
 
 		public static bool isCriminalTagWasShown(int criminalTagIndex) {
-			return A.L.bgc.a(A.L.g()?.ToString() + "_CRIMINAL_TAG_SHOWN_" +
+			return GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_CRIMINAL_TAG_SHOWN_" +
 					criminalTagIndex.ToString(), false);
 		}
 
 		public static void setCriminalTagShown(int criminalTagIndex) {
-			A.L.bgc.A(
-					A.L.g()?.ToString() + "_CRIMINAL_TAG_SHOWN_" + criminalTagIndex.ToString(), true);
+			GameLogic.Instance.userProfilesManager.setValueOfCurrentUserProfileByKey(
+					GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_CRIMINAL_TAG_SHOWN_" + criminalTagIndex.ToString(), true);
 		}
 
 		public static void setTotalCoinsText(TextObjectTMP textObject) {
 			if (textObject != null) {
-				int shopLevel = A.L.bgc.a(A.L.g()?.ToString() + "_SHOP_POINTS");
+				int shopLevel = GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_SHOP_POINTS");
 				textObject.setTextAsIs(StringUtils.formatInt(shopLevel));
 			}
 		}

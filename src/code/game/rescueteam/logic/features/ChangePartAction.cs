@@ -5,7 +5,7 @@ using ni.utils.math;
 using ni.game.logic.actions;
 using ni.animation.mesh;
 using ni.game.logic.features;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 	//"partName": "PIPE1",
@@ -33,7 +33,7 @@ namespace rescueteam.logic.features {
 		}
 
 		private bool searchFoolName = true;
-		public override void process(FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			if (!checkAllConditions(entity)) {
@@ -41,7 +41,7 @@ namespace rescueteam.logic.features {
 				return;
 			}
 
-			var animator = entity.a<E.U>(E.U.dyc).C();
+			var animator = entity.get<EEMeshAnimator>(EEMeshAnimator.uniqueID).getDrawable();
 			var parts = animator.getParts();
 
 			if (searchFoolName) {

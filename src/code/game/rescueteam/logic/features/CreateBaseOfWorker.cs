@@ -11,7 +11,7 @@ using ni.ai.b3;
 using ni.game.gameresources.events;
 using worker_queue = ni.utils.str.Str;
 using ni.game.logic.workqueue;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 	//{
@@ -35,20 +35,20 @@ namespace rescueteam.logic.features {
 			return new CreateBaseOfWorker();
 		}
 
-		public override void process(FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
-			A.L.bgi.registerRoleFabric(myActorRole, () => {
+			GameLogic.Instance.gameObjectDescriptorManager.registerRoleFabric(myActorRole, () => {
 				entity_id actor = EELevelObject.createEntityForAnimator(myActorRole,
 						SystemStrings.str_run0);
 
 				UnitsManager.insertBrain(actor, AIEngine.getBTree(SystemStrings.str_runToWork));
 
-				actor.a<E.U>(E.U.dyc).C().setSequence(SystemStrings.str_run0, SequenceSwitchType.Normal);
+				actor.get<EEMeshAnimator>(EEMeshAnimator.uniqueID).getDrawable().setSequence(SystemStrings.str_run0, SequenceSwitchType.Normal);
 				return actor;
 			});
 
-			CalcVarBase myActorVar = A.L.bfz.tryGetVariable(myActorRole);
+			CalcVarBase myActorVar = GameLogic.Instance.variablesManager.tryGetVariable(myActorRole);
 
 			if (myActorVar != null) {
 				UnitWorkQueue.registerWorkersAmount(myActorRole, (int)myActorVar.getValue());
@@ -56,7 +56,7 @@ namespace rescueteam.logic.features {
 				UnitWorkQueue.registerWorkersAmount(myActorRole, myActorCount);
 			}
 
-			A.L.bfp.fireEvent(
+			GameLogic.Instance.eventManager.fireEvent(
 					new ActionEvent("registerWorkerRole"));
 
 			complete.Invoke();

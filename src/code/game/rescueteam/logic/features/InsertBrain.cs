@@ -5,7 +5,7 @@ using ni.game.logic.features;
 using ni.game.units;
 using ni.game.logic.actions;
 using ni.ai.b3;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 	public class InsertBrain : ActionBase {
@@ -23,7 +23,7 @@ namespace rescueteam.logic.features {
 			return new InsertBrain();
 		}
 
-		public override void process(FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			if (!Str.isNullOrEmpty(myStartBrainTask)) {

@@ -4,12 +4,12 @@ using ni.game.logic;
 using ni.serialization;
 using ni.game.logic.features;
 using ni.game.logic.actions;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 
 	public class ProcessActionsForObjectAction : ActionBase {
-		private C.G<ActionBase> myActions = new C.G<ActionBase>(8);
+		private CArray<ActionBase> myActions = new CArray<ActionBase>(8);
 
 		private Str myTargerRole;
 
@@ -33,7 +33,7 @@ namespace rescueteam.logic.features {
 			if (actionsArray != null) {
 				for (int i = 0; i < actionsArray.size(); i++) {
 					JsonSerializer actionJson = actionsArray.getItem(i);
-					myActions.b(ActionFabric.loadFromJson(actionJson));
+					myActions.add(ActionFabric.loadFromJson(actionJson));
 				}
 			}
 		}
@@ -42,11 +42,11 @@ namespace rescueteam.logic.features {
 			return new ProcessActionsForObjectAction();
 		}
 
-		public override void process(ni.game.logic.features.FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(ni.game.logic.features.FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			if (checkAllConditions(entity)) {
-				List<entity_id> entities = A.L.bgi
+				List<entity_id> entities = GameLogic.Instance.gameObjectDescriptorManager
 						.getEntitiesWithRole(myTargerRole);
 
 				if (entities == null || entities.Count == 0) {

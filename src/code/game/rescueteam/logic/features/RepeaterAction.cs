@@ -6,7 +6,7 @@ using ni.utils.math;
 using ni.serialization;
 using ni.game.logic.actions;
 using ni.game.based;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 	public class RepeaterAction : ActionBase {
@@ -14,7 +14,7 @@ namespace rescueteam.logic.features {
 		private Str myLevelString;
 		private Str myVar;
 
-		private C.G<ActionBase> myActions = new C.G<ActionBase>(8);
+		private CArray<ActionBase> myActions = new CArray<ActionBase>(8);
 		private int delayBetweenRepeat = 300;
 
 		//{
@@ -40,7 +40,7 @@ namespace rescueteam.logic.features {
 			if (actionsArray != null) {
 				for (int i = 0; i < actionsArray.size(); i++) {
 					JsonSerializer actionJson = actionsArray.getItem(i);
-					myActions.b(ActionFabric.loadFromJson(actionJson));
+					myActions.add(ActionFabric.loadFromJson(actionJson));
 				}
 			}
 		}
@@ -49,7 +49,7 @@ namespace rescueteam.logic.features {
 			return new RepeaterAction();
 		}
 
-		public override void process(ni.game.logic.features.FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(ni.game.logic.features.FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			if (!checkAllConditions(entity)) {
@@ -72,7 +72,7 @@ namespace rescueteam.logic.features {
 				string[] itemData = itemName.Split('+');
 
 				if (itemData[0] == myVar.ToString()) {
-					A.L.bfs.A(delayBetweenRepeat, () => {
+					GameLogic.Instance.gameTimer.CallDelayed(delayBetweenRepeat, () => {
 						ActionBase.processAllActions(feature, myActions, entity, complete);
 					}, "RepeaterAction", true, NIMathUtils.ParseToInt(itemData[1]));
 

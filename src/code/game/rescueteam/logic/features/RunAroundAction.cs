@@ -7,7 +7,7 @@ using ni.utils.math;
 using ni.game.logic.actions;
 
 using ni.game.logic.workqueue;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 using ni.game.logic.features;
 
 namespace rescueteam.logic.features {
@@ -36,27 +36,26 @@ namespace rescueteam.logic.features {
 			return new RunAroundAction();
 		}
 
-		public override void process(FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			if (isSpeedChanged) {
-				entity.a<E.x>(E.x.dzd).dze = () => {
+				entity.get<SpeedComponent>(SpeedComponent.uniqueID).speedFunction = () => {
 					return mySpeed;
 				};
 			}
 
-			e.b item = entity.a<e.b>(e.b.dzy);
+			EETransformData item = entity.get<EETransformData>(EETransformData.uniqueID);
 
-			runAroundPosition(entity, new UnityEngine.Vector3(item.eah, item.eai, item.D()));
+			runAroundPosition(entity, new UnityEngine.Vector3(item.myxV2, item.myyV2, item.myzV2));
 
 			// make success turn on flag
-			E.R blackboardComponent = entity.a<E.R>(E.R.dwr);
 
 			IListenerHolder finishWorkOnItemEventListenerHolder = null;
-			finishWorkOnItemEventListenerHolder = A.L.bfp.registerListener<FinishWorkOnItemEvent>(
+			finishWorkOnItemEventListenerHolder = GameLogic.Instance.eventManager.registerListener<FinishWorkOnItemEvent>(
 					(FinishWorkOnItemEvent evt) => {
 				if (evt.myEntity == entity) {
-					blackboardComponent.dws.a(strRunAroundCancelFlag, false);
+					EntityUtils.setBlackboardValue(entity, strRunAroundCancelFlag, false);
 					finishWorkOnItemEventListenerHolder.unlisten();
 				}
 			});
@@ -73,19 +72,18 @@ namespace rescueteam.logic.features {
 
 			UnityEngine.Vector3 newPos = new UnityEngine.Vector3(sourcePosition.x + aX, sourcePosition.y + aY, sourcePosition.z);
 
-			E.R dds = entity.a<E.R>(E.R.dwr);
 
 			//find point
-			E.W pfc = entity.a<E.W>(E.W.dyu);
-			pfc.A();
-			pfc.dyv = true;
-			pfc.dyw.Add(newPos);
-			pfc.dyz = () => {
-				A.L.bfs.A(myDelay, () => {
-					if (!dds.dws.a(strRunAroundCancelFlag)) {
+			EEPathFollower pfc = entity.get<EEPathFollower>(EEPathFollower.uniqueID);
+			pfc.reset();
+			pfc.myIsMoving = true;
+			pfc.myPoints.Add(newPos);
+			pfc.onFinish = () => {
+				GameLogic.Instance.gameTimer.CallDelayed(myDelay, () => {
+					if (EntityUtils.getObjectFromBlackboard(entity, strRunAroundCancelFlag) == null) {
 						runAroundPosition(entity, sourcePosition);
 					} else {
-						dds.dws.b(strRunAroundCancelFlag);
+						EntityUtils.removeBlackboardEntry(entity, strRunAroundCancelFlag);
 					}
 				}, strRunAroundCancelFlag.String, false, 0);
 			};

@@ -4,7 +4,7 @@ using ni.game.logic;
 using ni.game.spots;
 using ni.game.logic.features;
 using ni.game.logic.actions;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 	public class SaveDotPositionsToBlackBoardAction : ActionBase {
@@ -15,19 +15,17 @@ namespace rescueteam.logic.features {
 			return new SaveDotPositionsToBlackBoardAction();
 		}
 
-		public override void process(FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			if (checkAllConditions(entity)) {
-				E.s DSF = entity.a<E.s>(E.s.dxf);
-				E.R DDS = entity.a<E.R>(E.R.dwr);
 
-				C.K<Dot> dots = DSF.C();
+				CArray<Dot> dots = EntityUtils.getDots(entity);
 
-				for (int i = 0; i < dots.A(); i++) {
-					UnityEngine.Vector3 position = E.s.B(entity, dots.b(i).myData);
+				for (int i = 0; i < dots.size(); i++) {
+					UnityEngine.Vector3 position = EntityUtils.getDotPositionAtEntity(entity, dots.at(i).myData);
 
-					DDS.dws.a(Str.create(dots.b(i).myData.String + str_position.String), position);
+					EntityUtils.setBlackboardValue(entity, Str.create(dots.at(i).myData.String + str_position.String), position);
 				}
 			}
 

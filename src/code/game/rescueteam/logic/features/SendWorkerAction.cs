@@ -8,7 +8,7 @@ using ni.game.logic.actions;
 using ni.game.units;
 using ni.game.logic.workqueue;
 using ni.animation.mesh;
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 	//{
@@ -33,8 +33,8 @@ namespace rescueteam.logic.features {
 	//}
 	public class SendWorkerAction : ActionBase {
 
-		private C.G<ActionBase> myActions = new C.G<ActionBase>(8);
-		private C.G<ActionBase> myActionsOnTarget = new C.G<ActionBase>(8);
+		private CArray<ActionBase> myActions = new CArray<ActionBase>(8);
+		private CArray<ActionBase> myActionsOnTarget = new CArray<ActionBase>(8);
 
 		private bool isIgnoreSpots;
 		private Str entityDot;
@@ -52,7 +52,7 @@ namespace rescueteam.logic.features {
 			if (actionsArray != null) {
 				for (int i = 0; i < actionsArray.size(); i++) {
 					JsonSerializer actionJson = actionsArray.getItem(i);
-					myActions.b(ActionFabric.loadFromJson(actionJson));
+					myActions.add(ActionFabric.loadFromJson(actionJson));
 				}
 			}
 
@@ -61,7 +61,7 @@ namespace rescueteam.logic.features {
 			if (actionsArray != null) {
 				for (int i = 0; i < actionsArray.size(); i++) {
 					JsonSerializer actionJson = actionsArray.getItem(i);
-					myActionsOnTarget.b(ActionFabric.loadFromJson(actionJson));
+					myActionsOnTarget.add(ActionFabric.loadFromJson(actionJson));
 				}
 			}
 		}
@@ -70,7 +70,7 @@ namespace rescueteam.logic.features {
 			return new SendWorkerAction();
 		}
 
-		public override void process(FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			if (!checkAllConditions(entity)) {
@@ -78,17 +78,16 @@ namespace rescueteam.logic.features {
 				return;
 			}
 
-			AddEntityToQueueEvent entityEvent = entity.a<e.c>(e.c.ebi).ebj;
-			E.U animator = entity.a<E.U>(E.U.dyc);
+			AddEntityToQueueEvent entityEvent = entity.get<QueueEventComponent>(QueueEventComponent.uniqueID).myQueueEvent;
+			EEMeshAnimator animator = entity.get<EEMeshAnimator>(EEMeshAnimator.uniqueID);
 
 			if (entityEvent == null) {
 				return;
 			}
 
-			E.R blackboardComponent = entity.a<E.R>(E.R.dwr);
 
 			entity_id targetEntity = Str.isNullOrEmpty(blackboardEntity) ? entityEvent.myEntity :
-					(entity_id)blackboardComponent.dws.B(blackboardEntity);
+					(entity_id)EntityUtils.getObjectFromBlackboard(entity, blackboardEntity);
 
 			if (isIgnoreSpots) {
 				sendIgnoringSpots(entity, targetEntity, entityDot);
@@ -96,58 +95,58 @@ namespace rescueteam.logic.features {
 				UnitsManager.sendCharacterToFollowTarget(entity, targetEntity, entityDot);
 			}
 
-			animator.C().setSequence(SystemStrings.str_run0, SequenceSwitchType.Normal);
+			animator.getDrawable().setSequence(SystemStrings.str_run0, SequenceSwitchType.Normal);
 
-			E.W pathFollowerComponent = entity.a<E.W>(E.W.dyu);
+			EEPathFollower pathFollowerComponent = entity.get<EEPathFollower>(EEPathFollower.uniqueID);
 
-			pathFollowerComponent.dyy = () => {
+			pathFollowerComponent.myIsAtPlace = () => {
 				return WorkerBaseFeature.atPlace(entity, pathFollowerComponent, targetEntity, true);
 			};
 
-			pathFollowerComponent.dyz = () => {
+			pathFollowerComponent.onFinish = () => {
 				ActionBase.processAllActions(feature, myActions, entity, complete);
 
 
 				if (!isIgnoreSpots) {
 					// rotate to object
-					EntityUtils.rotateEntityToPoint(entity, (UnityEngine.Vector2)E.s.B(targetEntity, (Str)null));
+					EntityUtils.rotateEntityToPoint(entity, (UnityEngine.Vector2)EntityUtils.getDotPositionAtEntity(targetEntity, (Str)null));
 				}
 
 				ActionBase.processAllActions(feature, myActionsOnTarget, targetEntity,
 						() => {});
 
-				blackboardComponent.dws.b(blackboardEntity);
+				EntityUtils.removeBlackboardEntry(entity, blackboardEntity);
 			};
 		}
 
 	
-		private void sendIgnoringSpots(a.Q character, a.Q target, Str dotName, Dot dot = null) {
+		private void sendIgnoringSpots(entity_id character, entity_id target, Str dotName, Dot dot = null) {
 			UnityEngine.Vector3 position;
 			int z = 0;
 
 			if (dot != null) {
-				position = E.s.A(target, dot);
+				position = EntityUtils.getDotPositionAtEntity(target, dot);
 				z = (int)dot.myPosition.z;
 			} else {
-				position = E.s.B(target, dotName);
+				position = EntityUtils.getDotPositionAtEntity(target, dotName);
 
-				Dot dot2 = E.s.A(target, dotName);
+				Dot dot2 = EntityUtils.getDot(target, dotName);
 				if (dot2 != null) {
 					z = (int)dot2.myPosition.z;
 				}
 			}
 
-			E.W pfc = character.a<E.W>(E.W.dyu);
+			EEPathFollower pfc = character.get<EEPathFollower>(EEPathFollower.uniqueID);
 			if (pfc == null) {
-				pfc = character.a<E.W>(A.L.bfq.B<E.W>());
+				pfc = character.get<EEPathFollower>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEPathFollower>());
 			}
 
-			int targetZ = target.a<e.b>(e.b.dzy).D();
+			int targetZ = (int)target.get<EETransformData>(EETransformData.uniqueID).myzV2;
 
-			pfc.A();
-			pfc.dyv = true;
+			pfc.reset();
+			pfc.myIsMoving = true;
 
-			pfc.dyw.Add(new UnityEngine.Vector3(position.x, position.y, targetZ + z));
+			pfc.myPoints.Add(new UnityEngine.Vector3(position.x, position.y, targetZ + z));
 		}
 
 	}

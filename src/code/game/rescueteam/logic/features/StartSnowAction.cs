@@ -5,7 +5,7 @@ using ni.game.based;
 using ni.game.logic.actions;
 using ni.game.logic.features;
 
-using entity_id = D.T;
+using entity_id = ni.game.logic.EntityObject;
 
 namespace rescueteam.logic.features {
 	//{
@@ -21,7 +21,7 @@ namespace rescueteam.logic.features {
 			return new StartSnowAction();
 		}
 
-		public override void process(FeatureBase feature, entity_id entity, b.J complete) {
+		public override void process(FeatureBase feature, entity_id entity, Job complete) {
 			base.process(feature, entity, complete);
 
 			LevelObject levelObject = LevelObject.getLevelObject();

@@ -3,7 +3,6 @@ namespace rescueteam
 	using ni.ai.b3;
 	using ni.animation;
 	using ni.animation.mesh;
-	using ni.debug;
 	using ni.events;
 	using ni.game;
 	using ni.game.achievements;
@@ -43,7 +42,7 @@ namespace rescueteam
 		private readonly Job[] myBoosterEndJobs = new Job[rescueteam.logic.RescueTeamLogicHelper.BOOSTERS_COUNT + 1];
 		private readonly Dictionary<Str, IListenerHolder> myBoosterClickListeners = new Dictionary<Str, IListenerHolder>();
 		private readonly Dictionary<Str, Job> myBoosterClickJobs = new Dictionary<Str, Job>();
-		public Q myWorkerBase = null;
+		public EntityObject myWorkerBase = null;
 		private string myLevelWindowTitle;
 		private string myLevelWindowDescription;
 		private string myLevelWindowIcon;
@@ -109,14 +108,14 @@ namespace rescueteam
 		private static readonly Str str_manLogicForLiftAvailable = Str.create("manLogicForLiftAvailable");
 		private static readonly Str str_liftArrivedHome = Str.create("liftArrivedHome");
 		private int myPersonsWaitingLiftCounter = 0;
-		private Q[] myLiftTargets;
+		private EntityObject[] myLiftTargets;
 		private static readonly Str str_landingTween = Str.create("landingTween");
 
 		public static readonly Str str_tutorial_ = Str.create("tutorial_");
 
 		private static readonly DarkenAllObjects darkenAllObjects = new DarkenAllObjects();
 		private static readonly RemoveDarkenAllObjects removeDarkenAllObjects = new RemoveDarkenAllObjects();
-		private List<Q> myBoosterUpgradeEntitiesList;
+		private List<EntityObject> myBoosterUpgradeEntitiesList;
 		private IListenerHolder myAddLabelActionEventListenerHolder;
 		private IListenerHolder myBoosterRemoveBlockersListenerHolder;
 		private IListenerHolder myBoosterUpgradeProductionListenerHolder;
@@ -160,8 +159,8 @@ namespace rescueteam
 
 		public override float getLevel3StarsTime()
 		{
-			if (Starter.ourPlayer.getSkinId() == RescueTeamStrings.str_newbie)
-				return base.getLevel3StarsTime () + Starter.ourRTProperties.TIME_FOR_NEWBIE;
+			if (GameLogic.Instance.userProfilesManager.getCurrentUserName() == RescueTeamStrings.str_newbie)
+				return base.getLevel3StarsTime () + A.d.C("NewbieMode3StarsExtraTime");
 			return base.getLevel3StarsTime();
 		}
 
@@ -204,7 +203,7 @@ namespace rescueteam
 			myLevelWindowIcon = serializer.getString("levelWindowIcon", "");
 		}
 
-		protected override void onEntityLoaded(int layer, Q entity) {
+		protected override void onEntityLoaded(int layer, EntityObject entity) {
 			base.onEntityLoaded(layer, entity);
 			CrossComponent reusableCross = entity.get<CrossComponent>();
 			if (Starter.isEditor())
@@ -225,7 +224,7 @@ namespace rescueteam
 
 		private static void addFog()
 		{
-			fogScreen = MF.windowManager.createFogScreen(WindowType.System);
+			fogScreen = GameLogic.Instance.windowManager.createFogScreen(WindowType.System);
 			fogScreen.name = "fog: levelLoaded";
 		}
 
@@ -263,7 +262,7 @@ namespace rescueteam
 			myPolicemanJobSpeedCoeff = 1.0f;
 			base.onLoaded ();
 
-			MF.globalVariables.getVariable(SystemStrings.str_IsTutorialActive).setValue(0); //never remove this
+			GameLogic.Instance.variablesManager.getVariable(SystemStrings.str_IsTutorialActive).setValue(0); //never remove this
 
 			MF.windowsHelperLogic.processForeword(getWindowName(), () => {
 				Job processBriefingJob = MF.windowsHelperLogic.getBriefingCompletedDelegate();
@@ -275,7 +274,7 @@ namespace rescueteam
 				}
 
 				MF.screenHelper.fogScreen(true);
-				MF.tasks.addTask(100, () => {
+				GameLogic.Instance.stage.getTImer().CallDelayed(100, () => {
 					AchieveManager.startListen(getLevelNum());
 
 					EELevelObject.myWaitForFirstClick = true;
@@ -312,25 +311,25 @@ namespace rescueteam
 				darkenAllObjects.execute (null, Time.deltaTime);
 				TutorialManager.openFogScreen ();
 				bool wasTutorialFogScreen = true;
-				myPauseWindowListener = MF.globalEventController.registerListener<PauseWindowEvent>((evt) => {
+				myPauseWindowListener = GameLogic.Instance.eventManager.registerListener<PauseWindowEvent>((evt) => {
 					if (evt.isOpen) {
 						if (myStartDialogJob != null && !myStartDialogJob.isCompleted)
-							MF.tasks.removeTask(myStartDialogJob);
+							GameLogic.Instance.stage.getTImer().kill(myStartDialogJob);
 						wasTutorialFogScreen = TutorialManager.isFogScreenOpened ();
 						if (wasTutorialFogScreen) {
 							TutorialManager.closeFogScreen ();
 						}
 					} else {
 						if (myStartDialogJob != null && myStartDialogJob.isCompleted)
-							MF.tasks.addTask (myStartDialogJob);
+							GameLogic.Instance.stage.getTImer().CallDelayed(myStartDialogJob);
 						if (wasTutorialFogScreen && !TutorialManager.isFogScreenOpened ()) {
 							TutorialManager.openFogScreen ();
 						}
 					}
 				});
 				myStartDialog = Dialog.getDialog (getWindowName (), Str.create ("startDialog"));
-				myStartDialogJob = MF.tasks.addTask (1200, () => {
-					MF.tasks.removeTask (myStartDialogJob);
+				myStartDialogJob = GameLogic.Instance.stage.getTImer().CallDelayed(1200, () => {
+					GameLogic.Instance.stage.getTImer().kill(myStartDialogJob);
 					myStartDialogJob = null;
 					if (myStartDialog != null) {
 						MF.windowsHelperLogic.processDialog (myStartDialog, onStartDialogCompleted);
@@ -345,7 +344,7 @@ namespace rescueteam
 			}
 
 			listenEvents<ResourceProducedEvent> ((evt) => {
-				CalcVarBase varBase = MF.globalVariables.tryGetVariable(evt.RESOURCE_NAME);
+				CalcVarBase varBase = GameLogic.Instance.variablesManager.tryGetVariable(evt.RESOURCE_NAME);
 				if (varBase != null) {
 					varBase.inc(evt.AMOUNT);
 				}
@@ -395,7 +394,7 @@ namespace rescueteam
 						myLevelStartWindow.hideNow();
 					}
 
-                    MF.tasks.removeTask(myStartDialogJob);
+                    GameLogic.Instance.stage.getTImer().kill(myStartDialogJob);
                     myStartDialogJob = null;
 
                     if (myStartDialog != null && !myStartDialog.myIsFinished)
@@ -419,32 +418,32 @@ namespace rescueteam
 				}
 			);
 
-			MF.gameObjectFabrics.registerRoleFabric(SystemStrings.str_worker, () =>
+			GameLogic.Instance.gameObjectDescriptorManager.registerRoleFabric(SystemStrings.str_worker, () =>
 			{
-				Q worker = createEntityForAnimator(Starter.ourPlayer.getSkinId(), SystemStrings.str_run0, null, SequenceSwitchType.Normal);
+				EntityObject worker = createEntityForAnimator(GameLogic.Instance.userProfilesManager.getCurrentUserName(), SystemStrings.str_run0, null, SequenceSwitchType.Normal);
 				UnitsManager.insertBrain(worker, AIEngine.getBTree(SystemStrings.str_runToWork));
 				worker.get<EEMeshAnimator>().getDrawable().setSequence(SystemStrings.str_run0, SequenceSwitchType.Normal);
 				return worker;
 			});
 
-			MF.gameObjectFabrics.registerRoleFabric(RescueTeamStrings.str_helicopter, () =>
+			GameLogic.Instance.gameObjectDescriptorManager.registerRoleFabric(RescueTeamStrings.str_helicopter, () =>
 			{
-				Q helicopter = createEntityForAnimator(RescueTeamStrings.str_heli, SystemStrings.str_work0, null, SequenceSwitchType.Normal);
+				EntityObject helicopter = createEntityForAnimator(RescueTeamStrings.str_heli, SystemStrings.str_work0, null, SequenceSwitchType.Normal);
 				UnitsManager.insertBrain(helicopter, AIEngine.getBTree(SystemStrings.str_runToWork));
 				EEMeshAnimator reusableMA = helicopter.get<EEMeshAnimator>();
 				reusableMA.getDrawable().setSequence(SystemStrings.str_work0, SequenceSwitchType.Normal);
 				return helicopter;
 			});
 
-			CalcVarBase workerVar = MF.globalVariables.getVariable (SystemStrings.str_worker);
+			CalcVarBase workerVar = GameLogic.Instance.variablesManager.getVariable (SystemStrings.str_worker);
 			UnitWorkQueue.registerWorkersAmount(SystemStrings.str_worker, (int)(float)workerVar.getValue ());
 
 			listenEvents<BoosterEvent> ((evt) => {
 				if (evt.isStarted) {
-					MF.globalEventController.fireEvent<ActionEvent>(new ActionEvent("boosterstart:" + evt.boosterName.String));
+					GameLogic.Instance.eventManager.fireEvent<ActionEvent>(new ActionEvent("boosterstart:" + evt.boosterName.String));
 					onStartBooster(evt.boosterName);
 				} else {
-					MF.globalEventController.fireEvent<ActionEvent>(new ActionEvent("boosterfinish:" + evt.boosterName.String));
+					GameLogic.Instance.eventManager.fireEvent<ActionEvent>(new ActionEvent("boosterfinish:" + evt.boosterName.String));
 					onFinishBooster(evt.boosterName);
 				}
 			});
@@ -452,11 +451,11 @@ namespace rescueteam
 			registerListenersforVehicles();
 			if (RescueTeamLogicHelper.isShopItemPurchased((int)ShopItems.OXIGENIZER_OLD))
 			{
-				MF.globalVariables.setVariableValue(Str.create("ozonizertimevar"), 2000);
+				GameLogic.Instance.variablesManager.setVariableValue(Str.create("ozonizertimevar"), 2000);
 			}
 			else
 			{
-				MF.globalVariables.setVariableValue(Str.create("ozonizertimevar"), 4000);
+				GameLogic.Instance.variablesManager.setVariableValue(Str.create("ozonizertimevar"), 4000);
 			}
 
 			if (startValues != null)
@@ -498,7 +497,7 @@ namespace rescueteam
 			addSpecialSelectorToWorkerBase();
 
 			listenEvents<CantDoActionsEvent> ((evt) => {
-				MF.sounds.play("path_blocked", false, 8, false);
+				GameLogic.Instance.soundManager.play("path_blocked", false, 8, false);
 			});
 
 			listenEvents<TriggerEvent> ((evt) => {
@@ -509,7 +508,7 @@ namespace rescueteam
 					}
 				}
 				if (currentCountCompletedTasks > previousCountCompletedTasks) {
-					MF.sounds.play("task_completed", false, 8, false);
+					GameLogic.Instance.soundManager.play("task_completed", false, 8, false);
 				}
 				previousCountCompletedTasks = currentCountCompletedTasks;
 			});
@@ -517,21 +516,21 @@ namespace rescueteam
 			listenEvents<BoosterEvent> ((BoosterEvent evt) => {
 				if (evt.isStarted) {
 					int boosterIndex = getBoosterButtonIndex(evt.boosterName);
-					if(boosterIndex > 0) MF.sounds.play("craft_activated", false, 8, false);
+					if(boosterIndex > 0) GameLogic.Instance.soundManager.play("craft_activated", false, 8, false);
 				}
 			});
 
 			listenEvents<BoosterAvailableEvent> ((BoosterAvailableEvent evt) => {
-				MF.sounds.play("craft_activated", false, 8, false);
+				GameLogic.Instance.soundManager.play("craft_activated", false, 8, false);
 			});
 
 			listenEvents<CheckMarkEvent> ((CheckMarkEvent evt) => {
-				if (evt.isAdded) MF.sounds.play("queue_add", false, 8, false);
-				if (evt.isCanceled) MF.sounds.play("queue_remove", false, 8, false);
+				if (evt.isAdded) GameLogic.Instance.soundManager.play("queue_add", false, 8, false);
+				if (evt.isCanceled) GameLogic.Instance.soundManager.play("queue_remove", false, 8, false);
 			});
 
 			listenEvents<HouseBuildReadyEvent> ((HouseBuildReadyEvent evt) => {
-				MF.sounds.play("building_ready", false, 8, false);
+				GameLogic.Instance.soundManager.play("building_ready", false, 8, false);
 			});
 
 			myPersonsWaitingLiftCounter = 0;
@@ -540,8 +539,8 @@ namespace rescueteam
 				if (evt.feature.getName() == SystemStrings.str_buyObject && EntityUtils.getRole(evt.entity) == str_manLogicForLiftAvailable && myPersonsWaitingLiftCounter == 0) {
 					myPersonsWaitingLiftCounter++;
 					if (myLiftTargets == null) {
-						List<Q> holders = MF.gameObjectFabrics.getEntitiesWithRole(str_manLogicForLiftAvailable);
-						myLiftTargets = new Q[holders.Count];
+						List<EntityObject> holders = GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(str_manLogicForLiftAvailable);
+						myLiftTargets = new EntityObject[holders.Count];
 						for (int i = 0; i < holders.Count; i++) {
 							myLiftTargets[i] = holders[i];
 						}
@@ -555,7 +554,7 @@ namespace rescueteam
 				}
 			});
 
-			ulong listenerId = MF.globalVariables.getVariable(str_liftArrivedHome).addValueListener((value, oldValue, newValue) => {
+			ulong listenerId = GameLogic.Instance.variablesManager.getVariable(str_liftArrivedHome).addValueListener((value, oldValue, newValue) => {
 				if (TypeConvert.asInt(newValue) > 0) {
 					myPersonsWaitingLiftCounter = 0;
 					if (myLiftTargets != null) {
@@ -569,7 +568,7 @@ namespace rescueteam
 			});
 
 			addDestroyHandler(new HookHandler(()=>{
-				MF.globalVariables.getVariable(str_liftArrivedHome).removeValueListener(listenerId);
+				GameLogic.Instance.variablesManager.getVariable(str_liftArrivedHome).removeValueListener(listenerId);
 			}));
 
 			addSoundListeners();
@@ -582,12 +581,12 @@ namespace rescueteam
 			for (int i = 0; i < rarePlants.Count; i++)
 			{
 				Str resultName = rarePlants[i];
-				CalcVarBase partVar = MF.globalVariables.getVariable(resultName);
+				CalcVarBase partVar = GameLogic.Instance.variablesManager.getVariable(resultName);
 				ulong listenerId = partVar.addValueListener((partCalcVar, value, newValue) =>
 				{
 					if (newValue > 0)
 					{
-						MF.globalEventController.fireEvent(new CollectibleFoundEvent(resultName, true));
+						GameLogic.Instance.eventManager.fireEvent(new CollectibleFoundEvent(resultName, true));
 					}
 				});
 				addDestroyHandler(new HookHandler(()=>{
@@ -601,40 +600,40 @@ namespace rescueteam
 			listenEvents<WorkerSentEvent> ((evt) => {
 				string role = evt.myWorkerRole.String;
 				if (role == "worker") {
-					MF.sounds.play("worker_out", false, 2);
+					GameLogic.Instance.soundManager.play("worker_out", false, 2);
 				} else if (role == "fireman") {
-					MF.sounds.play("firefighter_out0", false, 3);
+					GameLogic.Instance.soundManager.play("firefighter_out0", false, 3);
 				} else if (role == "policeman") {
-					MF.sounds.play("cop_out", false, 3);
+					GameLogic.Instance.soundManager.play("cop_out", false, 3);
 				} else if (role == "medic") {
-					MF.sounds.play("medic_out", false, 3);
+					GameLogic.Instance.soundManager.play("medic_out", false, 3);
 				} else if (role == "agent") {
-					MF.sounds.play("cop_out", false, 3);
+					GameLogic.Instance.soundManager.play("cop_out", false, 3);
 				} else if (role == "gooddog") {
-					MF.sounds.play("dog_happily_barking", false, 1);
+					GameLogic.Instance.soundManager.play("dog_happily_barking", false, 1);
 				} else if (role == "cranemachine") {
-					MF.sounds.play("construction_crane_apart", false, 0);
+					GameLogic.Instance.soundManager.play("construction_crane_apart", false, 0);
 				} else if (role == "bulldozer") {
-					MF.sounds.play("machine", false, 0);
+					GameLogic.Instance.soundManager.play("machine", false, 0);
 				} else if (role == "boat") {
-					MF.sounds.play("boat_start", false, 0);
+					GameLogic.Instance.soundManager.play("boat_start", false, 0);
 				}
 			});
 
 			listenEvents<WorkerParkedEvent> ((evt) => {
 				string role = evt.myWorkerRole.String;
 				if (role == "worker") {
-					MF.sounds.play("worker_in", false, 2);
+					GameLogic.Instance.soundManager.play("worker_in", false, 2);
 				} else if (role == "fireman") {
-					MF.sounds.play("worker_in", false, 3);
+					GameLogic.Instance.soundManager.play("worker_in", false, 3);
 				} else if (role == "policeman") {
-					MF.sounds.play("worker_in", false, 3);
+					GameLogic.Instance.soundManager.play("worker_in", false, 3);
 				} else if (role == "medic") {
-					MF.sounds.play("worker_in", false, 3);
+					GameLogic.Instance.soundManager.play("worker_in", false, 3);
 				} else if (role == "gooddog") {
-					MF.sounds.play("worker_in", false, 1);
+					GameLogic.Instance.soundManager.play("worker_in", false, 1);
 				} else if (role == "boat") {
-					MF.sounds.play("boat_stop", false, 0);
+					GameLogic.Instance.soundManager.play("boat_stop", false, 0);
 				}
 			});
 
@@ -648,17 +647,17 @@ namespace rescueteam
 
 		private void addSoundOnLvl(Str role, Str calcVarName, string soundName = null, int specialCount = 0)
 		{
-			List<Q> entities = MF.gameObjectFabrics.getEntitiesWithRole(role);
+			List<EntityObject> entities = GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(role);
 			if(entities.Count > 0)
 			{
-				Job soundJob = MF.gameplayTasks.addTask(25000, () =>  { MF.sounds.play(soundName, false, 0); }, "soundOnLvl", true);
+				Job soundJob = GameLogic.Instance.gameTimer.CallDelayed(25000, () =>  { GameLogic.Instance.soundManager.play(soundName, false, 0); }, "soundOnLvl", true);
 
-				CalcVarBase calcVarBase = MF.globalVariables.getVariable(calcVarName);
+				CalcVarBase calcVarBase = GameLogic.Instance.variablesManager.getVariable(calcVarName);
 				int objectsCount = specialCount > 0 ? specialCount : entities.Count;
 				ulong calcVarBaseListenerId = calcVarBase.addValueListener((calcVar, oldValue, newValue) => {
 					if(TypeConvert.asInt(newValue) >= objectsCount)
 					{
-						MF.gameplayTasks.removeTask(soundJob);
+						GameLogic.Instance.gameTimer.kill(soundJob);
 					}
 				});
 
@@ -692,7 +691,7 @@ namespace rescueteam
 				}
 
 				// heli is finishing work
-				if (EntityUtils.getRole((Q)evt.myWorker).String.Contains("helicopter"))
+				if (EntityUtils.getRole((EntityObject)evt.myWorker).String.Contains("helicopter"))
 				{
 					SendCharacterTargetSpeedDelegate speedOriginalDelegate = evt.myWorker.get<SendCharacterTargetSpeedComponent>().mySpeedDelegate;
 					
@@ -703,7 +702,7 @@ namespace rescueteam
 
 			listenEvents<SendCharacterActionEvent>((evt) =>
 			{
-				Q entity = evt.myEntity as Q;
+				EntityObject entity = evt.myEntity as EntityObject;
 				if (entity != null)
 				{
 					Str entityRole = EntityUtils.getRole(entity);
@@ -711,7 +710,7 @@ namespace rescueteam
 					// shift the shadow down by the helicopter height
 					if (entityRole == RescueTeamStrings.str_helicopterOutOfScreen)
 					{
-						MF.tasks.addTask(0, () =>
+						GameLogic.Instance.stage.getTImer().CallDelayed(0, () =>
 						{
 							BaseObject reusableShadow = entity.get<EEMeshAnimator>().getDrawable().getShadow();
 							if (reusableShadow != null)
@@ -738,7 +737,7 @@ namespace rescueteam
 
 			listenEvents<SendCharacterToBaseEvent>((evt) =>
 			{
-				if (EntityUtils.getRole((Q)evt.myEntity).String.Contains("helicopter"))
+				if (EntityUtils.getRole((EntityObject)evt.myEntity).String.Contains("helicopter"))
 				{
 					EEPathFollower pathFollowerComponent = evt.myEntity.get<EEPathFollower>();
 					int lastPoint = pathFollowerComponent.myPoints.Count;
@@ -755,10 +754,10 @@ namespace rescueteam
 						// slow the rotor animation down
 						EEMeshAnimator meshAnimatorComponent = evt.myEntity.get<EEMeshAnimator>();
 						MeshAnimator meshAnimator = meshAnimatorComponent.getDrawable();
-						MF.tasks.addTask(0, () =>
+						GameLogic.Instance.stage.getTImer().CallDelayed(0, () =>
 						{ 
 								meshAnimator.setSequence(SystemStrings.str_work1, SequenceSwitchType.Normal);
-								MF.animator.addTween(new TFloat(Starter.ourRTProperties.HELICOPTER_FPS_CHANGE_TIME / myHelicopterRunSpeedCoeff, meshAnimator.getCurrentSequenceFPS(), 4.0f, TweenFunctions.linear, (value) => {
+								MF.animator.addTween(new TFloat(A.d.c("helicopterStopEngineTime") / myHelicopterRunSpeedCoeff, meshAnimator.getCurrentSequenceFPS(), 4.0f, TweenFunctions.linear, (value) => {
 									int fps = TypeConvert.asInt(value);
 									meshAnimator.setCurrentSequenceFPS(fps);
 								}));
@@ -787,12 +786,12 @@ namespace rescueteam
 			});
 
 			listenEvents<WorkerBaseFeatureEvent>((evt) => {
-				if (EntityUtils.getRole((Q)evt.myWorker).String.Contains("helicopter"))
+				if (EntityUtils.getRole((EntityObject)evt.myWorker).String.Contains("helicopter"))
 				{
-					List<Q> workerBaseEntities = MF.gameObjectFabrics.getEntitiesWithRole(RescueTeamStrings.str_helipad1);
+					List<EntityObject> workerBaseEntities = GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(RescueTeamStrings.str_helipad1);
 					if (workerBaseEntities.Count > 0)
 					{
-						Q workerBaseEntity = SendCharacter.getEntityWithShortestPath(evt.myWorker, workerBaseEntities);
+						EntityObject workerBaseEntity = SendCharacter.getEntityWithShortestPath(evt.myWorker, workerBaseEntities);
 						evt.myWorkerBaseFeature.myWorkerBaseEntity = workerBaseEntity;
 					}
 				}
@@ -808,7 +807,7 @@ namespace rescueteam
 					Job callbackForAnimation = () => { EntityUtils.showEntity (false, evt.myTarget); };
 
 					// spin up the rotor animation
-					TFloat helicopterDestroyTween = new TFloat(Starter.ourRTProperties.HELICOPTER_LIFT_TIME / myHelicopterRunSpeedCoeff, 0.0f, 30.0f, TweenFunctions.linear, (value) => {
+					TFloat helicopterDestroyTween = new TFloat(A.d.c("helicopterRunEngineTime") / myHelicopterRunSpeedCoeff, 0.0f, 30.0f, TweenFunctions.linear, (value) => {
 						meshAnimatorComponent.getDrawable().setCurrentSequenceFPS((float)value); }, true);
 					helicopterDestroyTween.addFinishListener(new TweenFinished(() => { meshAnimatorComponent.getDrawable().setCurrentSequenceFPS(30); }));
 
@@ -828,7 +827,7 @@ namespace rescueteam
 
 		public void dropLuggage(SendCharacterToBaseEvent evt)
 		{
-			Q luggage = (Q)EntityUtils.getObjectFromBlackboard(evt.myEntity, RescueTeamStrings.str_luggage);
+			EntityObject luggage = (EntityObject)EntityUtils.getObjectFromBlackboard(evt.myEntity, RescueTeamStrings.str_luggage);
 			if (luggage != null)
 			{
 				if (evt.myTarget != null)
@@ -838,15 +837,15 @@ namespace rescueteam
 				EntityUtils.setBlackboardValue(luggage, RescueTeamStrings.str_canGoHome, "yes");
 				GameObjectDescriptorManager.bindFeature(luggage, RescueTeamStrings.str_canGoHome, true);
 				EntityUtils.removeBlackboardEntry(evt.myEntity, RescueTeamStrings.str_luggage);
-				MF.tasks.addTask(0, () =>
+				GameLogic.Instance.stage.getTImer().CallDelayed(0, () =>
 				{
 					EntityUtils.showEntity(true, luggage);
-					MF.globalEventController.fireEvent(SpotNode.mySpotUnblocked);
+					GameLogic.Instance.eventManager.fireEvent(SpotNode.mySpotUnblocked);
 				}, "ShowHelicopterLuggageJob");
 			}
 		}
 		
-		private void helicopterTakeOff(Q helicopter, SendCharacterTargetSpeedDelegate speedDelegateOnFinish)
+		private void helicopterTakeOff(EntityObject helicopter, SendCharacterTargetSpeedDelegate speedDelegateOnFinish)
 		{
 			EEMeshAnimator meshAnimatorComponent = helicopter.get<EEMeshAnimator>();
 			BaseObject shadow = meshAnimatorComponent.getDrawable().getShadow();
@@ -858,7 +857,7 @@ namespace rescueteam
 			EETransformData transformDataComponent = helicopter.get<EETransformData>();
 			float y0 = transformDataComponent.myyV2;
 
-			TFloat tf = new TFloat(Starter.ourRTProperties.HELICOPTER_TAKE_OFF_TIME / myHelicopterRunSpeedCoeff, 0.0f, EELevelObject.myHelicopterHeight, TweenFunctions.linear, (value) =>
+			TFloat tf = new TFloat(A.d.c("helicopterTakeOffTime") / myHelicopterRunSpeedCoeff, 0.0f, EELevelObject.myHelicopterHeight, TweenFunctions.linear, (value) =>
 			{
 				float fvalue = (float)value;
 				transformDataComponent.myyV2 = y0 + fvalue;
@@ -872,10 +871,10 @@ namespace rescueteam
 				speedComponent.mySpeedDelegate = speedDelegateOnFinish;
 			}));
 
-			MF.sounds.play("heli_start", false, 0, false);
+			GameLogic.Instance.soundManager.play("heli_start", false, 0, false);
 		}
 		
-		private void helicopterLanding(Q helicopter, SendCharacterTargetSpeedDelegate speedDelegateOnFinish, Q target, Str dotName = null, float landingDistance = 0.0f, Job complete = null)
+		private void helicopterLanding(EntityObject helicopter, SendCharacterTargetSpeedDelegate speedDelegateOnFinish, EntityObject target, Str dotName = null, float landingDistance = 0.0f, Job complete = null)
 		{
 			EEMeshAnimator meshAnimatorComponent = helicopter.get<EEMeshAnimator>();
 			BaseObject shadow = meshAnimatorComponent.getDrawable().getShadow();
@@ -889,7 +888,7 @@ namespace rescueteam
 			float y0 = transformDataComponent.myyV2;
 
 			Vector3 targetPos = EntityUtils.getDotPositionAtEntity (target, dotName);
-			tween = new TFloat (Starter.ourRTProperties.HELICOPTER_LANDING_TIME / myHelicopterRunSpeedCoeff, 0.0f, 1.0f, TweenFunctions.linear, (value) => {
+			tween = new TFloat (A.d.c("helicopterLandingTime") / myHelicopterRunSpeedCoeff, 0.0f, 1.0f, TweenFunctions.linear, (value) => {
 				float fvalue = (float)value;
 				transformDataComponent.myxV2 = x0 + fvalue * (targetPos.x - x0 + landingDistance);
 				transformDataComponent.myyV2 = y0 + fvalue * ((float)(targetPos.y - y0));
@@ -908,7 +907,7 @@ namespace rescueteam
 				
 			EntityUtils.addTweenToTweenComponent(helicopter, str_landingTween, tween, false);
 			
-			MF.sounds.play("heli_stop", false, 0, false);
+			GameLogic.Instance.soundManager.play("heli_stop", false, 0, false);
 		}
 
 		private void helicopterSetTargetPositionAltitudeAndDistance(EEPathFollower pathFollowerComponent, float offsetX = 0.0f)
@@ -927,7 +926,7 @@ namespace rescueteam
 			{
 				myPauseWindowListener.unlisten();
 			}
-			MF.tasks.removeTask(myStartDialogJob);
+			GameLogic.Instance.stage.getTImer().kill(myStartDialogJob);
 			myStartDialogJob = null;
 			TutorialManager.closeFogScreen();
 			if (myStartDialog != null && myStartDialog.myIsFinished)
@@ -983,7 +982,7 @@ namespace rescueteam
 
 			if (myGameplayPauseEventListenerHolder == null)
 			{
-				myGameplayPauseEventListenerHolder = MF.globalEventController.registerListener<PauseChangedEvent> ((evt) => {
+				myGameplayPauseEventListenerHolder = GameLogic.Instance.eventManager.registerListener<PauseChangedEvent> ((evt) => {
 
 					if (!MF.device.isPaused() && !myStartGameplay)
 					{
@@ -993,7 +992,7 @@ namespace rescueteam
 
 						myStartGameplay = true;
 
-						MF.globalEventController.fireEvent(new ActionEvent("gameplay:started", null));
+						GameLogic.Instance.eventManager.fireEvent(new ActionEvent("gameplay:started", null));
 					}
 				});
 			}
@@ -1003,7 +1002,7 @@ namespace rescueteam
 		{
 			if (myLevelStartWindow == null)
 			{
-				myLevelStartWindow = MF.windowManager.openWindow<rescueteam.ui.LevelStartWindow> (str_DataWindows_LevelStartWindow, WindowType.System, null, false);
+				myLevelStartWindow = GameLogic.Instance.windowManager.openWindow<rescueteam.ui.LevelStartWindow> (str_DataWindows_LevelStartWindow, WindowType.System, null, false);
 				MF.globalInterface.addObject (myLevelStartWindow);
 				myLevelStartWindow.hideNow();
 				myLevelStartWindow.addOnBeforeHideDelegate(() => {
@@ -1017,7 +1016,7 @@ namespace rescueteam
 			myLevelStartWindow.initialize();
 			addFog();
 			myLevelStartWindow.showNow();
-			MF.sounds.play("start_playing", false, 8, false);
+			GameLogic.Instance.soundManager.play("start_playing", false, 8, false);
 
 			LogicHelper.removeDarkenFromWindow(myLevelStartWindow);
 
@@ -1027,7 +1026,7 @@ namespace rescueteam
 
 		//------------------------------- Special selection -------------------------------
 
-		public void addSpecialSelector(Q targetEntity)
+		public void addSpecialSelector(EntityObject targetEntity)
 		{
 			MF.animator.removeTween(mySpecialSelectorTween);
 			if (mySpecialSelector == null)
@@ -1095,7 +1094,7 @@ namespace rescueteam
 				manuscript.addCompletedListener(() =>
 				{
 					manuscript.setType(SystemStrings.str_tutorial);
-					MF.globalVariables.getVariable(SystemStrings.str_IsTutorialActive).setValue(0);
+					GameLogic.Instance.variablesManager.getVariable(SystemStrings.str_IsTutorialActive).setValue(0);
 				});
 			}
 		}
@@ -1107,50 +1106,50 @@ namespace rescueteam
 			switch (boosterName.String)
 			{
 				case "booster.worker.add":
-					UnitWorkQueue.registerWorkersAmount(SystemStrings.str_worker, MF.timer.getAddNumWorkersCoeff());
-					MF.globalEventController.fireEvent(new WorkersAmountAtBaseChangedEvent(SystemStrings.str_worker,
+					UnitWorkQueue.registerWorkersAmount(SystemStrings.str_worker, A.d.C("booster_worker_add"));
+					GameLogic.Instance.eventManager.fireEvent(new WorkersAmountAtBaseChangedEvent(SystemStrings.str_worker,
 						UnitWorkQueue.getWorkersAtBaseCount(SystemStrings.str_worker)));
 					break;
 				case "booster.worker.speed":
-					EELevelObject.myWorkerRunSpeedCoeff = MF.timer.GetSpeedWorkerCoeff();
+					EELevelObject.myWorkerRunSpeedCoeff = A.d.c("booster_worker_runspeed");
 					break;
 				case "booster.vehicle":
-					myBulldozerRunSpeedCoeff = MF.timer.GetSpeedVehicleCoeff();
-					myCraneRunSpeedCoeff = MF.timer.GetSpeedVehicleCoeff();
-					myLiftCabineRunSpeedCoeff = MF.timer.GetSpeedVehicleCoeff();
-					myPlaneRunSpeedCoeff = MF.timer.GetSpeedVehicleCoeff();
-					myTrainRunSpeedCoeff = MF.timer.GetSpeedVehicleCoeff();
+					myBulldozerRunSpeedCoeff = A.d.c("booster_vehicle_runspeed");
+					myCraneRunSpeedCoeff = A.d.c("booster_vehicle_runspeed");
+					myLiftCabineRunSpeedCoeff = A.d.c("booster_vehicle_runspeed");
+					myPlaneRunSpeedCoeff = A.d.c("booster_vehicle_runspeed");
+					myTrainRunSpeedCoeff = A.d.c("booster_vehicle_runspeed");
 					break;
 				case "booster.helicopter":
-					myHelicopterRunSpeedCoeff = MF.timer.GetSpeedHelicopterCoeff();
+					myHelicopterRunSpeedCoeff = A.d.C("booster_helicopter_runspeed");
 					break;
 				case "booster.boat":
-					myBoatRunSpeedCoeff = MF.timer.GetSpeedBoatCoeff();
+					myBoatRunSpeedCoeff = A.d.c("booster_boat_runspeed");
 					break;
 				case "booster.production.speed.bone":
-					applyProductionSpeedBooster(MF.timer.GetSpeedBoosterCoeff(), RescueTeamStrings.str_boneProduction);
+					applyProductionSpeedBooster(A.d.c("booster_productionspeed"), RescueTeamStrings.str_boneProduction);
 					break;
 				case "booster.production.speed.fuel":
-					applyProductionSpeedBooster(MF.timer.GetSpeedBoosterCoeff(), RescueTeamStrings.str_fuelProduction);
+					applyProductionSpeedBooster(A.d.c("booster_productionspeed"), RescueTeamStrings.str_fuelProduction);
 					break;
 				case "booster.production.speed.money":
-					applyProductionSpeedBooster(MF.timer.GetSpeedBoosterCoeff(), RescueTeamStrings.str_moneyProduction);
+					applyProductionSpeedBooster(A.d.c("booster_productionspeed"), RescueTeamStrings.str_moneyProduction);
 					break;
 				case "booster.production.speed.wood":
-					applyProductionSpeedBooster(MF.timer.GetSpeedBoosterCoeff(), RescueTeamStrings.str_woodProduction);
+					applyProductionSpeedBooster(A.d.c("booster_productionspeed"), RescueTeamStrings.str_woodProduction);
 					break;
 				case "booster.production.speed.food":
-					applyProductionSpeedBooster(MF.timer.GetSpeedBoosterCoeff(), RescueTeamStrings.str_foodProduction);
+					applyProductionSpeedBooster(A.d.c("booster_productionspeed"), RescueTeamStrings.str_foodProduction);
 					break;
 				case "booster.gather":
 					if (myAddLabelActionEventListenerHolder == null)
 					{
 						gatherItems();
-						myAddLabelActionEventListenerHolder = MF.globalEventController.registerListener<AddLabelActionEvent>((evn) =>
+						myAddLabelActionEventListenerHolder = GameLogic.Instance.eventManager.registerListener<AddLabelActionEvent>((evn) =>
 						{
 							if (evn.label == RescueTeamStrings.str_gatherItem)
 							{
-								MF.tasks.addTask(0, () => { gatherItem(evn.entity); }, "GatherItemJob");
+								GameLogic.Instance.stage.getTImer().CallDelayed(0, () => { gatherItem(evn.entity); }, "GatherItemJob");
 							}
 						});
 					}
@@ -1162,20 +1161,20 @@ namespace rescueteam
 			{
 				if(myBoosterEndJobs[boosterIndex] != null)
 				{
-					MF.gameplayTasks.removeTask(myBoosterEndJobs[boosterIndex]);
+					GameLogic.Instance.gameTimer.kill(myBoosterEndJobs[boosterIndex]);
 					myBoosterEndJobs[boosterIndex] = null;
 				}
 
 				int timeInMilliseconds = getBoosterTimeInMilliseconds(boosterName);
 				if (timeInMilliseconds > 0)
 				{
-					myBoosterEndJobs[boosterIndex] = MF.gameplayTasks.addTask(timeInMilliseconds, () => {
+					myBoosterEndJobs[boosterIndex] = GameLogic.Instance.gameTimer.CallDelayed(timeInMilliseconds, () => {
 						if (myBoosterEndJobs[boosterIndex] != null)
 						{
-							MF.gameplayTasks.removeTask(myBoosterEndJobs[boosterIndex]);
+							GameLogic.Instance.gameTimer.kill(myBoosterEndJobs[boosterIndex]);
 							myBoosterEndJobs[boosterIndex] = null;
 						}
-						MF.globalEventController.fireEvent(new BoosterEvent(boosterName, false, true));
+						GameLogic.Instance.eventManager.fireEvent(new BoosterEvent(boosterName, false, true));
 					}, "WaitForBoosterEndJob");
 				}
 			}
@@ -1187,7 +1186,7 @@ namespace rescueteam
 			{
 				case "booster.worker.add":
 					UnitWorkQueue.unRegisterWorkersAmount(SystemStrings.str_worker, 1);
-					MF.globalEventController.fireEvent(new WorkersAmountAtBaseChangedEvent(SystemStrings.str_worker,
+					GameLogic.Instance.eventManager.fireEvent(new WorkersAmountAtBaseChangedEvent(SystemStrings.str_worker,
 						UnitWorkQueue.getWorkersAtBaseCount(SystemStrings.str_worker)));
 					break;
 				case "booster.worker.speed":
@@ -1231,9 +1230,9 @@ namespace rescueteam
 			}
 		}
 
-		private void createFlashOverResource(Q entity)
+		private void createFlashOverResource(EntityObject entity)
 		{
-			Q reusableQ = MF.gameObjectFabrics.createAndBindEntity(str_effectResPickupName, false);
+			EntityObject reusableQ = GameLogic.Instance.gameObjectDescriptorManager.createAndBindEntity(str_effectResPickupName, false);
 
 			MeshAnimator reusableMeshAnimator = reusableQ.get<EEMeshAnimator>().getDrawable();
 			reusableMeshAnimator.rendererHolder.setHSBA(new Vector4(0, 0, 0, 0));
@@ -1246,20 +1245,20 @@ namespace rescueteam
 			UnitsManager.placeEntityAtDot(reusableQ, str_effectDotName, entity, false, 0f, 0f, -0.001f);
 
 			reusableTransformData.set (0.5f, 0.5f);
-			MF.gameObjectFabrics.bindEntity(reusableQ, null, true);
-			MF.globalEventController.fireEvent(new SpawnEntityEvent(reusableQ));
+			GameLogic.Instance.gameObjectDescriptorManager.bindEntity(reusableQ, null, true);
+			GameLogic.Instance.eventManager.fireEvent(new SpawnEntityEvent(reusableQ));
 		}
 		
 		private void gatherItems()
 		{
-			List<Q> entities = HelperComponent.getHelpers(RescueTeamStrings.str_gatherItem);
+			List<EntityObject> entities = HelperComponent.getHelpers(RescueTeamStrings.str_gatherItem);
 			for (int i = entities.Count - 1; i >= 0; i--)
 			{
 				gatherItem(entities[i]);
 			}
 		}
 		
-		private void gatherItem(Q entity)
+		private void gatherItem(EntityObject entity)
 		{
 			FeatureBasedComponent featureBasedComponent = entity.get<FeatureBasedComponent>();
 			if (featureBasedComponent != null)
@@ -1292,7 +1291,7 @@ namespace rescueteam
 							if (workerBases != null && workerBases.Count > 0)
 							{
 								Vector3 position = workerBases[0].myWorkerBaseEntity.get<EETransformData>().transform.transform.position;
-								MF.globalEventController.fireEvent(new ResourcesAddedEvent(resultList, position));
+								GameLogic.Instance.eventManager.fireEvent(new ResourcesAddedEvent(resultList, position));
 							}
 						}
 					}
@@ -1322,7 +1321,7 @@ namespace rescueteam
 			switch (boosterName.String)
 			{
 				case "booster.gather":
-					return MF.timer.GetGatherTime();
+					return A.d.C("boosterGatherTime");
 			}
 			return 0;
 		}
@@ -1332,12 +1331,12 @@ namespace rescueteam
 			bool result = false;
 			for (int i = 0; i < MF.graphGrid.getNumLayers(); i++)
 			{
-				CArray<Q> entities = getEntities(i);
+				CArray<EntityObject> entities = getEntities(i);
 				for (int j = 0; j < entities.size(); j++)
 				{
-					Q entity = entities.at(j);
+					EntityObject entity = entities.at(j);
 					MeshAnimator meshAnimator = entity.get<EEMeshAnimator>().getDrawable();
-					ni.game.logic.GameObjectDescriptor gameObjectDescriptor = MF.gameObjectFabrics.getGameObjectDescriptor(entity);
+					ni.game.logic.GameObjectDescriptor gameObjectDescriptor = GameLogic.Instance.gameObjectDescriptorManager.getGameObjectDescriptor(entity);
 					if (gameObjectDescriptor != null)
 					{
 						ActorWorkFeature featureToChange = (ActorWorkFeature)gameObjectDescriptor.getFeature(SystemStrings.str_actorWork);

@@ -16,7 +16,7 @@ namespace rescueteam.ui.extra
 
             NIButtonMesh leftButton = getChildByName<NIButtonMesh>("LeftButton");
             leftButton.removeAllListeners();
-            leftButton.setEnabled(index > Extra.fbiFiles.firstIndex());
+            leftButton.setEnabled(index > A.d.C("fbiFilesMinIndex"));
             leftButton.addListener((b) =>
             {
                 setup(index - 1);
@@ -26,7 +26,7 @@ namespace rescueteam.ui.extra
             rightButton.removeAllListeners();
 
             int firstNotPassedLevel = LogicHelper.getFirstNotPassedLevel();
-            rightButton.setEnabled(index < Extra.fbiFiles.lastIndex() && (Cheats.needAllUnlocked || !(firstNotPassedLevel < L.tinymdl.getVariable("fbiFile" + (index + 1) + "AllowedFromLevel"))));
+            rightButton.setEnabled(index < A.d.C("fbiFilesMaxIndex") && (Cheats.needAllUnlocked || !(firstNotPassedLevel < A.d.C("fbiFile" + (index + 1) + "AllowedFromLevel"))));
             rightButton.addListener((b) =>
             {
                 setup(index + 1);

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ni.animation.mesh;
-using ni.core;
 using ni.game.based;
 using ni.game.based.text;
 using ni.game.based.ui;
@@ -18,9 +17,9 @@ namespace rescueteam.ui.extra
         public static LevelGuideWindow openWindow(bool isOnLevel = false)
         {
             if (isOnLevel)
-                return Backend.ui.openWindowWithFog<LevelGuideWindow>(str_DataWindows_ExtraBoxLevelGuideOnLevel, WindowType.System, UI.tweenFabricFade);
+                return GameLogic.Instance.windowManager.openWindowWithFog<LevelGuideWindow>(str_DataWindows_ExtraBoxLevelGuideOnLevel, WindowType.System, UI.tweenFabricFade);
             else
-                return Backend.ui.openWindowWithFog<LevelGuideWindow>(str_DataWindows_ExtraBoxLevelGuide, WindowType.System, UI.tweenFabricFade);
+                return GameLogic.Instance.windowManager.openWindowWithFog<LevelGuideWindow>(str_DataWindows_ExtraBoxLevelGuide, WindowType.System, UI.tweenFabricFade);
         }
 
         private static readonly Str str_DataWindows_ExtraBoxLevelGuide = Str.create("Data/Windows/ExtraBoxLevelGuide");
@@ -43,8 +42,8 @@ namespace rescueteam.ui.extra
 
             setupNavigationButtons(levelNumber);
 
-            Str gameMode = LL.getGameModeString();
-            int starsCount = Options.intOptions.GetOptionValue(gameMode + "_STARS_LEVEL_" + levelNumber);
+            Str gameMode = GameLogic.Instance.userProfilesManager.getCurrentUserName();
+            int starsCount = GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(gameMode + "_STARS_LEVEL_" + levelNumber);
 
             for (int i = 0; i < 3; ++i)
             {
@@ -65,12 +64,12 @@ namespace rescueteam.ui.extra
                 if (levelData != null)
                 {
                     threeStarsLevelTime = (levelData.ThreeStarsLevelTime - 1) * 1000;
-                    if (LL.getGameModeString() == RescueTeamStrings.str_newbie)
-                        threeStarsLevelTime += CommonSettings.newbieTimeCorrection;
+                    if (GameLogic.Instance.userProfilesManager.getCurrentUserName() == RescueTeamStrings.str_newbie)
+                        threeStarsLevelTime += A.d.C("NewbieMode3StarsExtraTime");
                 }
                 setTextAsIs("3starsTime", StringUtils.millisecondsToMMSSTimeString(threeStarsLevelTime));
 
-                int yourTime = Options.intOptions.GetOptionValue(gameMode + "_BEST_TIME_LEVEL_" + levelNumber);
+                int yourTime = GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(gameMode + "_BEST_TIME_LEVEL_" + levelNumber);
                 setTextAsIs("yourTime", StringUtils.millisecondsToMMSSTimeString(yourTime));
             }
             else

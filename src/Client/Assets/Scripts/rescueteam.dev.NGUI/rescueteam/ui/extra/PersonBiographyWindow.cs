@@ -20,7 +20,7 @@ namespace rescueteam.ui.extra
 
             NIButtonMesh leftButton = getChildByName<NIButtonMesh>("LeftButton");
             leftButton.removeAllListeners();
-            leftButton.setEnabled(index > Extra.biography.firstIndex());
+            leftButton.setEnabled(index > A.d.C("personBiographyMinIndex"));
             leftButton.addListener((b) =>
             {
                 setup(index - 1);
@@ -28,7 +28,7 @@ namespace rescueteam.ui.extra
 
             NIButtonMesh rightButton = getChildByName<NIButtonMesh>("RightButton");
             rightButton.removeAllListeners();
-            rightButton.setEnabled(index < Extra.biography.lastIndex());
+            rightButton.setEnabled(index < A.d.C("personBiographyMaxIndex"));
             rightButton.addListener((b) =>
             {
                 setup(index + 1);
@@ -56,9 +56,9 @@ namespace rescueteam.ui.extra
                 topIcon.setMesh(Str.create("headerprofile" + index));
                 correctStencilMask(topIcon.myMeshAnimator);
 
-                item.setText("friendsCountText", L.tinymdl.getVariable("biographyFriends" + index).ToString());
-                item.setText("followersCountText", L.tinymdl.getVariable("biographyFollowers" + index).ToString());
-                item.setText("groupsCountText", L.tinymdl.getVariable("biographyGroups" + index).ToString());
+                item.setText("friendsCountText", A.d.C("biographyFriends" + index).ToString());
+                item.setText("followersCountText", A.d.C("biographyFollowers" + index).ToString());
+                item.setText("groupsCountText", A.d.C("biographyGroups" + index).ToString());
 
                 MeshAnimatorObject secondIcon = item.getChildByName<MeshAnimatorObject>("secondIcon");
                 secondIcon.setMesh(Str.create("extrarprofileint" + index));
@@ -87,15 +87,15 @@ namespace rescueteam.ui.extra
                 title2.transform.localPosition = pos2 + new Vector3(0, -textBlock3.getTextHeight() - base1, 0);
 
                 MeshAnimatorObject achieveIcon0 = item.getChildByName<MeshAnimatorObject>("achieveIcon0");
-                achieveIcon0.setMesh(L.tinymdl.getVariableAsString("biographyAchieveIcon0_" + index));
+                achieveIcon0.setMesh(A.d.aih("biographyAchieveIcon0_" + index));
                 correctStencilMask(achieveIcon0.myMeshAnimator);
 
                 MeshAnimatorObject achieveIcon1 = item.getChildByName<MeshAnimatorObject>("achieveIcon1");
-                achieveIcon1.setMesh(L.tinymdl.getVariableAsString("biographyAchieveIcon1_" + index));
+                achieveIcon1.setMesh(A.d.aih("biographyAchieveIcon1_" + index));
                 correctStencilMask(achieveIcon1.myMeshAnimator);
 
                 MeshAnimatorObject achieveIcon2 = item.getChildByName<MeshAnimatorObject>("achieveIcon2");
-                achieveIcon2.setMesh(L.tinymdl.getVariableAsString("biographyAchieveIcon2_" + index));
+                achieveIcon2.setMesh(A.d.aih("biographyAchieveIcon2_" + index));
                 correctStencilMask(achieveIcon2.myMeshAnimator);
 
                 item.setText("title3", "%biographyPerson" + index + "Title3%");

@@ -1,0 +1,8 @@
+using ni.manuscript.expressions.functions;
+
+namespace rescueteam.ui
+{
+	public class FaceTutorialBox : TutorialBox
+	{
+	}
+}

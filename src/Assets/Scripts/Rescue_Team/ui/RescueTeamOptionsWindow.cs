@@ -1,0 +1,8 @@
+using ni.ui;
+
+namespace rescueteam.ui
+{
+	public class RescueTeamOptionsWindow : OptionsWindow
+	{
+	}
+}

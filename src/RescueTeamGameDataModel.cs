@@ -1,0 +1,8 @@
+using ni.game.based;
+
+namespace rescueteam
+{
+	public class RescueTeamGameDataModel : DataModel
+	{
+	}
+}

@@ -1,0 +1,466 @@
+// Stand-in for the ni engine library: actions, features, the work queue, units, AI trees and
+// the gameplay events. Actions are loaded from level data through ActionFabric and run in order.
+using System;
+using System.Collections.Generic;
+using ni.events;
+using ni.game.logic;
+using ni.game.logic.actions;
+using ni.game.logic.features;
+using ni.serialization;
+using ni.utils;
+using ni.utils.calc;
+using ni.utils.str;
+using UnityEngine;
+
+namespace ni.game.logic.actions
+{
+	public abstract class ActionBase
+	{
+		protected Str myType;
+		private readonly List<Pair<Str, float>> myConditions = new List<Pair<Str, float>>();
+
+		// "conditions": [{"var": "name", "value": n}]: met while each variable is at least its value
+		public virtual void loadFromJson(JsonSerializer json)
+		{
+			myType = json.getStr("type");
+			JsonSerializer.Array conditions = json.getArray("conditions");
+			if (conditions == null) return;
+			for (int i = 0; i < conditions.size(); i++)
+			{
+				JsonSerializer c = conditions.getItem(i);
+				myConditions.Add(new Pair<Str, float>(c.getStr("var"), c.getFloat("value", 1)));
+			}
+		}
+
+		public abstract ActionBase createInstance();
+		public virtual void process(FeatureBase feature, EntityObject entity, Job complete) { }
+		public Str getType() { return myType; }
+
+		public bool checkAllConditions(EntityObject entity)
+		{
+			foreach (Pair<Str, float> c in myConditions)
+			{
+				if (GameLogic.Instance.variablesManager.getVariable(c.first).getValue() < c.second) return false;
+			}
+			return true;
+		}
+
+		// runs the actions one after another, each when the one before completes
+		public static void processAllActions(FeatureBase feature, List<ActionBase> actions, EntityObject entity, Job complete)
+		{
+			processFrom(feature, actions, 0, entity, complete);
+		}
+
+		private static void processFrom(FeatureBase feature, List<ActionBase> actions, int index, EntityObject entity, Job complete)
+		{
+			if (index >= actions.Count) { complete?.Invoke(); return; }
+			actions[index].process(feature, entity, () => processFrom(feature, actions, index + 1, entity, complete));
+		}
+	}
+
+	public static class ActionFabric
+	{
+		private static readonly Dictionary<Str, ActionBase> ourActions = new Dictionary<Str, ActionBase>();
+
+		public static void registerAction(Str name, ActionBase prototype) { ourActions[name] = prototype; }
+		public static bool isRegistered(Str name) { return ourActions.ContainsKey(name); }
+
+		public static ActionBase loadFromJson(JsonSerializer json)
+		{
+			ActionBase prototype;
+			Str type = json.getStr("type");
+			if (type == null || !ourActions.TryGetValue(type, out prototype)) throw new InvalidOperationException("unknown action " + type);
+			ActionBase action = prototype.createInstance();
+			action.loadFromJson(json);
+			return action;
+		}
+	}
+
+	public class ChangeVariablesAction : ActionBase
+	{
+		public List<CalcVarBase> myVariables = new List<CalcVarBase>();
+		public List<CalcVarBase> getVariables() { return myVariables; }
+		public override ActionBase createInstance() { return new ChangeVariablesAction(); }
+	}
+
+	public class CreateObjectAction : ActionBase
+	{
+		private Str myDot;
+
+		public override void loadFromJson(JsonSerializer json)
+		{
+			base.loadFromJson(json);
+			myDot = json.getStr("dot");
+		}
+
+		public Str getDot() { return myDot; }
+		public override ActionBase createInstance() { return new CreateObjectAction(); }
+	}
+
+	public class QueueForWorkAction : ActionBase
+	{
+		public override ActionBase createInstance() { return new QueueForWorkAction(); }
+	}
+}
+
+namespace ni.game.logic.features
+{
+	public class FeatureBase
+	{
+		public static Func<EntityObject, FeatureBase, bool, bool> myClickConditionHook;
+		protected Str myName;
+		public readonly CArray<ActionBase> myActions = new CArray<ActionBase>();
+
+		public Str getName() { return myName; }
+
+		// {"name": "...", "actions": [...]}
+		public virtual void loadFromJson(JsonSerializer json)
+		{
+			myName = json.getStr("name");
+			JsonSerializer.Array actions = json.getArray("actions");
+			if (actions == null) return;
+			for (int i = 0; i < actions.size(); i++) myActions.add(ActionFabric.loadFromJson(actions.getItem(i)));
+		}
+
+		public ActionBase getActionByType(Str type)
+		{
+			foreach (ActionBase a in myActions) if (a.getType() == type) return a;
+			return null;
+		}
+
+		public List<ActionBase> getActionsByType(Str type) { return myActions.FindAll(a => a.getType() == type); }
+
+		public void doActions(EntityObject entity) { ActionBase.processAllActions(this, myActions, entity, () => { }); }
+
+		// a click: the actions run when the click hook allows them
+		public bool click(EntityObject entity)
+		{
+			bool allowed = myClickConditionHook == null || myClickConditionHook(entity, this, true);
+			if (allowed)
+			{
+				GameLogic.Instance.eventManager.fireEvent(new DoActionsEvent(this, entity));
+				doActions(entity);
+			}
+			return allowed;
+		}
+	}
+
+	public static class FeatureFabric
+	{
+		private static readonly Dictionary<Str, Func<FeatureBase>> ourFabrics = new Dictionary<Str, Func<FeatureBase>>();
+		public static void registerFeatureFabric(Str name, Func<FeatureBase> fabric) { ourFabrics[name] = fabric; }
+		public static bool isRegistered(Str name) { return ourFabrics.ContainsKey(name); }
+
+		public static FeatureBase create(JsonSerializer json)
+		{
+			Func<FeatureBase> fabric;
+			FeatureBase feature = ourFabrics.TryGetValue(json.getStr("name") ?? Str.Empty, out fabric) ? fabric() : new FeatureBase();
+			feature.loadFromJson(json);
+			return feature;
+		}
+	}
+
+	public class WorkerBaseFeature : FeatureBase
+	{
+		public EntityObject myWorkerBaseEntity;
+		public static object findPathTo(EntityObject entity, out WorkerBaseFeature baseFeature, Str role) { baseFeature = null; return null; }
+		public static void showImpassablePath(object path, WorkerBaseFeature baseFeature) { }
+
+		public static bool atPlace(EntityObject entity, EEPathFollower follower, EntityObject target, bool isFinal)
+		{
+			return follower.myPoints.Count == 0;
+		}
+	}
+
+	public class ActorWorkFeature : FeatureBase
+	{
+		public FeatureBase getReturnedToBaseFeature() { return null; }
+		public ActionBase getActionBeforeWorkTargetByType(Str type) { return getActionByType(type); }
+	}
+
+	public class FeaturesMenuFeature : FeatureBase
+	{
+		public CArray<FeatureBase> getFeaturesInMenu() { return new CArray<FeatureBase>(); }
+	}
+}
+
+namespace ni.game.logic
+{
+	public class DoActionsEvent : AbstractEvent
+	{
+		public readonly FeatureBase feature;
+		public readonly EntityObject entity;
+		public DoActionsEvent(FeatureBase f, EntityObject e) { feature = f; entity = e; }
+	}
+
+	public class CantDoActionsEvent : AbstractEvent { }
+	public class TriggerEvent : AbstractEvent { }
+	public class HouseBuildReadyEvent : AbstractEvent { }
+	public class BoosterAvailableEvent : AbstractEvent { }
+	public class ChangePlayerEvent : AbstractEvent { }
+
+	public class TriggerCompletedEvent : AbstractEvent
+	{
+		public readonly string TRIGGER_ACTION;
+		public readonly object myParameter;
+		public TriggerCompletedEvent(string action, object parameter) { TRIGGER_ACTION = action; myParameter = parameter; }
+	}
+
+	public class BoosterEvent : AbstractEvent
+	{
+		public readonly Str boosterName;
+		public readonly bool isStarted;
+		public BoosterEvent(Str name, bool started, bool isAuto) { boosterName = name; isStarted = started; }
+	}
+
+	public class CheckMarkEvent : AbstractEvent
+	{
+		public bool isAdded;
+		public bool isCanceled;
+	}
+
+	public class AddLabelActionEvent : AbstractEvent
+	{
+		public readonly Str label;
+		public readonly EntityObject entity;
+		public AddLabelActionEvent(Str l, EntityObject e) { label = l; entity = e; }
+	}
+
+	public class SpawnEntityEvent : AbstractEvent
+	{
+		public readonly EntityObject entity;
+		public SpawnEntityEvent(EntityObject e) { entity = e; }
+	}
+
+	public class SendCharacterActionEvent : AbstractEvent
+	{
+		public object myEntity;
+		public EntityObject myTarget;
+	}
+
+	public class SendCharacterToBaseEvent : AbstractEvent
+	{
+		public EntityObject myEntity;
+		public EntityObject myTarget;
+	}
+
+	public class WorkerBaseFeatureEvent : AbstractEvent
+	{
+		public EntityObject myWorker;
+		public WorkerBaseFeature myWorkerBaseFeature;
+	}
+
+	public class CraftRecipeOpenEvent : AbstractEvent
+	{
+		public readonly string myRecipeName;
+		public CraftRecipeOpenEvent(string name) { myRecipeName = name; }
+	}
+
+	public class CraftCompletedEvent : AbstractEvent
+	{
+		public List<string> myPartNames = new List<string>();
+		public Str myResultName;
+	}
+
+	public static class GameplayCoefficientsManager
+	{
+		public static float getCharacterSpeedCoefficient(Str role) { return 1f; }
+		public static float getCharacterWorkTimeCoefficient(Str role) { return 1f; }
+		public static float getTargetWorkTimeCoefficient(Str role) { return 1f; }
+	}
+}
+
+namespace ni.game.logic.craft
+{
+	public class CraftRecipe
+	{
+		public readonly Str myName;
+		private bool myIsOpenByUser;
+		public CraftRecipe(Str name) { myName = name; }
+		public void setIsOpenByUser(bool isOpen) { myIsOpenByUser = isOpen; }
+		public bool isOpenByUser() { return myIsOpenByUser; }
+	}
+}
+
+namespace ni.game.gameresources.events
+{
+	public class ResourceProducedEvent : AbstractEvent
+	{
+		public Str RESOURCE_NAME;
+		public int AMOUNT;
+	}
+
+	public class ResourceSetEvent : AbstractEvent
+	{
+		public Str RESOURCE_NAME;
+		public int AMOUNT;
+	}
+
+	public class ResourcesAddedEvent : AbstractEvent
+	{
+		public readonly List<CalcVarBase> myResources;
+		public readonly Vector3 myPosition;
+		public ResourcesAddedEvent(List<CalcVarBase> resources, Vector3 position) { myResources = resources; myPosition = position; }
+	}
+}
+
+namespace ni.game.logic.workqueue
+{
+	public class AddEntityToQueueEvent : AbstractEvent
+	{
+		public EntityObject myEntity;
+	}
+
+	public class FinishWorkOnItemEvent : AbstractEvent
+	{
+		public EntityObject myEntity;
+		public EntityObject myWorker;
+	}
+
+	public static class UnitWorkQueue
+	{
+		private static readonly Dictionary<Str, int> ourWorkers = new Dictionary<Str, int>();
+		private static readonly Dictionary<Str, List<WorkerBaseFeature>> ourBases = new Dictionary<Str, List<WorkerBaseFeature>>();
+		private static readonly List<EntityObject> ourBusy = new List<EntityObject>();
+
+		public static void reset() { ourWorkers.Clear(); ourBases.Clear(); ourBusy.Clear(); }
+
+		public static void registerWorkersAmount(Str role, int amount) { ourWorkers[role] = getWorkersAtBaseCount(role) + amount; }
+		public static void unRegisterWorkersAmount(Str role, int amount) { ourWorkers[role] = getWorkersAtBaseCount(role) - amount; }
+		public static int getWorkersAtBaseCount(Str role) { int n; return ourWorkers.TryGetValue(role, out n) ? n : 0; }
+		public static void busyWorker(Str role, EntityObject worker) { ourBusy.Add(worker); }
+		public static bool isBusy(EntityObject worker) { return ourBusy.Contains(worker); }
+
+		public static void tryCancelWorkOnItem(EntityObject item)
+		{
+			GameLogic.Instance.eventManager.fireEvent(new CheckMarkEvent { isCanceled = true });
+		}
+
+		public static List<WorkerBaseFeature> getWorkerBases(Str role) { List<WorkerBaseFeature> l; return ourBases.TryGetValue(role, out l) ? l : null; }
+
+		public static void addWorkerBase(Str role, WorkerBaseFeature feature)
+		{
+			if (!ourBases.ContainsKey(role)) ourBases[role] = new List<WorkerBaseFeature>();
+			ourBases[role].Add(feature);
+		}
+	}
+}
+
+namespace ni.game.logic.workqueue.events
+{
+	public class WorkerFreeEvent : AbstractEvent
+	{
+		public Str ROLE;
+		public EntityObject myWorker;
+	}
+
+	public class WorkerSentEvent : AbstractEvent
+	{
+		public Str myWorkerRole;
+	}
+
+	public class WorkerParkedEvent : AbstractEvent
+	{
+		public Str myWorkerRole;
+	}
+
+	public class WorkerRunningToEntity : AbstractEvent
+	{
+		public Str myActorRole;
+		public EntityObject myWorker;
+		public EntityObject myTarget;
+	}
+
+	public class WorkersAmountAtBaseChangedEvent : AbstractEvent
+	{
+		public readonly Str myRole;
+		public readonly int myAmount;
+		public WorkersAmountAtBaseChangedEvent(Str role, int amount) { myRole = role; myAmount = amount; }
+	}
+}
+
+namespace ni.ai.b3
+{
+	public class BTree
+	{
+		public readonly Str myName;
+		public BTree(Str name) { myName = name; }
+	}
+
+	public class BrainComponent : EntityComponent
+	{
+		public BTree myTree;
+		public BTree myTask;
+	}
+
+	public static class AIEngine
+	{
+		private static readonly Dictionary<Str, BTree> ourTrees = new Dictionary<Str, BTree>();
+
+		public static BTree getBTree(Str name)
+		{
+			BTree tree;
+			if (!ourTrees.TryGetValue(name, out tree)) { tree = new BTree(name); ourTrees[name] = tree; }
+			return tree;
+		}
+	}
+}
+
+namespace ni.game.units
+{
+	using ni.ai.b3;
+	using ni.game.spots;
+
+	public static class UnitsManager
+	{
+		private static BrainComponent brain(EntityObject entity)
+		{
+			return entity.get<BrainComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<BrainComponent>());
+		}
+
+		public static void insertBrain(EntityObject entity, BTree tree) { brain(entity).myTree = tree; }
+		public static void setTaskToBrain(EntityObject entity, BTree tree) { brain(entity).myTask = tree; }
+
+		// the character runs to the dot of the target
+		public static void sendCharacterToFollowTarget(EntityObject entity, EntityObject target, Str dot)
+		{
+			EEPathFollower follower = entity.get<EEPathFollower>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEPathFollower>());
+			follower.reset();
+			follower.myIsMoving = true;
+			follower.myPoints.Add(EntityUtils.getDotPositionAtEntity(target, dot));
+		}
+
+		public static void placeEntityAtDot(EntityObject entity, Str dot, EntityObject target, bool isBind, float dx = 0, float dy = 0, float dz = 0)
+		{
+			Vector3 p = EntityUtils.getDotPositionAtEntity(target, dot);
+			entity.get<EETransformData>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EETransformData>()).set(new Vector3(p.x + dx, p.y + dy, p.z + dz));
+		}
+	}
+
+	public static class SendCharacter
+	{
+		public static EntityObject getEntityWithShortestPath(EntityObject from, List<EntityObject> targets)
+		{
+			EntityObject best = null;
+			float bestDistance = float.MaxValue;
+			Vector3 a = EntityUtils.getDotPositionAtEntity(from, (Dot)null);
+			foreach (EntityObject t in targets)
+			{
+				Vector3 b = EntityUtils.getDotPositionAtEntity(t, (Dot)null);
+				float d = (a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y);
+				if (d < bestDistance) { bestDistance = d; best = t; }
+			}
+			return best;
+		}
+	}
+}
+
+namespace ni.game.spots
+{
+	public static class SpotNode
+	{
+		public static readonly AbstractEvent mySpotUnblocked = new SpotUnblockedEvent();
+	}
+
+	public class SpotUnblockedEvent : AbstractEvent { }
+}
