@@ -190,6 +190,7 @@ namespace ni.game.based
 			GameLogic.Instance.eventManager.registerListener<LevelUnLoadedEvent>(onLevelUnLoadedHandler);
 			GameLogic.Instance.eventManager.registerListener<ChangePlayerEvent>(onChangePlayerHandler);
 			GameLogic.Instance.eventManager.registerListener<MouseClickEvent>(evt => GameLogic.Instance.levelManager.onClick());
+			GameLogic.Instance.eventManager.registerListener<ActionEvent>(evt => GameLogic.Instance.windowManager.pressButton(evt.ACTION));
 			GameLogic.Instance.levelManager.setLevelObjectType(getLevelType());
 			onStartBeginProcess();
 			myDataModel = createDataModel();

@@ -172,9 +172,17 @@ namespace ni.game.based.text
 		private readonly RectTransform myRectTransform = new RectTransform();
 
 		// %key% is looked up in the localization; other text stays as it is
-		public void setText(string text) { myText = ni.game.based.L.localization.getText(text ?? ""); }
+		public void setText(string text) { setTextAsIs(ni.game.based.L.localization.getText(text ?? "")); }
 		public new void setText(string text, string extra) { setText(text); }
-		public void setTextAsIs(string text) { myText = text ?? ""; }
+		// a text that changes in a shown window is written to the console
+		public void setTextAsIs(string text)
+		{
+			if (myText == (text ?? "")) return;
+			myText = text ?? "";
+			ni.ui.UIWindowBaseObject window = null;
+			for (Transform t = transform; t != null && window == null; t = t.parent) window = t.gameObject == null ? null : t.gameObject.GetComponent<ni.ui.UIWindowBaseObject>();
+			if (window != null && window.isActive() && isActive()) Debug.Log("window text: " + window.myWindowPath + " | " + name + ": " + myText);
+		}
 		public string getText() { return myText; }
 		public float getTextHeight() { return 0.3f * (1 + myText.Split('\n').Length - 1); }
 		public float getTextWidth() { return 0.15f * myText.Length; }

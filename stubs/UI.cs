@@ -61,8 +61,8 @@ namespace ni.ui
 			myWindowPath = path;
 			myWindowType = type;
 			name = path == null ? name : path.String;
-			if (path != null && ResourceFiles.exists(path.String)) WindowLayout.build(this, ResourceFiles.read(path.String) as JsonObject);
 			setActive(false);
+			if (path != null && ResourceFiles.exists(path.String)) WindowLayout.build(this, ResourceFiles.read(path.String) as JsonObject);
 			onCreated();
 		}
 
@@ -204,6 +204,28 @@ namespace ni.ui
 			return window;
 		}
 
+		// an action event is a press of the button with that action in the newest shown window that has one
+		public void pressButton(string action)
+		{
+			for (int i = myWindows.Count - 1; i >= 0; i--)
+			{
+				if (!myWindows[i].isActive()) continue;
+				NIButtonMesh button = findButton(myWindows[i], action);
+				if (button != null) { button.press(); return; }
+			}
+		}
+
+		private static NIButtonMesh findButton(BaseObject parent, string action)
+		{
+			foreach (BaseObject child in parent.getChildren())
+			{
+				if (child is NIButtonMesh button && button.myAction == action && button.isActive()) return button;
+				NIButtonMesh found = findButton(child, action);
+				if (found != null) return found;
+			}
+			return null;
+		}
+
 		public T findWindow<T>() where T : UIWindowBaseObject
 		{
 			foreach (UIWindowBaseObject w in myWindows) if (w is T t) return t;
@@ -234,12 +256,18 @@ namespace ni.ui
 		public void setEnabled(bool isEnabled) { myIsEnabled = isEnabled; }
 		public bool isEnabled() { return myIsEnabled; }
 
-		// a press: the listeners, then the button's action event
+		// a click: the button's action event, which the window manager routes back to press(); without an action, press()
 		public void click()
 		{
 			if (!myIsEnabled) return;
-			foreach (Action<NIButtonMesh> l in myListeners.ToArray()) l(this);
 			if (myAction != null) GameLogic.Instance.eventManager.fireEvent(new ActionEvent(myAction, null));
+			else press();
+		}
+
+		public void press()
+		{
+			if (!myIsEnabled) return;
+			foreach (Action<NIButtonMesh> l in myListeners.ToArray()) l(this);
 		}
 	}
 

@@ -16,6 +16,8 @@ namespace RescueTeam.Tests
 	{
 		public readonly string saveFolder = Path.Combine(Path.GetTempPath(), "rescueteam-test-" + Guid.NewGuid().ToString("N"));
 		public RescueTeamBootManager boot;
+		public readonly StringWriter output = new StringWriter();
+		private readonly TextWriter myConsole = Console.Out;
 
 		public TestGame(string profileText = null)
 		{
@@ -26,6 +28,7 @@ namespace RescueTeam.Tests
 			MF.reset();
 			UnitWorkQueue.reset();
 			ManuscriptEngine.reset();
+			Console.SetOut(output);
 			boot = example.Program.start();
 		}
 
@@ -36,6 +39,23 @@ namespace RescueTeam.Tests
 
 		public T window<T>() where T : UIWindowBaseObject { return GameLogic.Instance.windowManager.findWindow<T>(); }
 
-		public void Dispose() { Directory.Delete(saveFolder, true); }
+		public T window<T>(string path) where T : UIWindowBaseObject
+		{
+			foreach (UIWindowBaseObject w in GameLogic.Instance.windowManager.myWindows) if (w is T t && w.myWindowPath.String == path) return t;
+			return null;
+		}
+
+		public int count(string consoleLine)
+		{
+			int n = 0;
+			foreach (string line in output.ToString().Split('\n')) if (line.TrimEnd() == consoleLine) n++;
+			return n;
+		}
+
+		public void Dispose()
+		{
+			Console.SetOut(myConsole);
+			Directory.Delete(saveFolder, true);
+		}
 	}
 }
