@@ -75,7 +75,7 @@ namespace ni.game.logic
 			stage.getTImer().update(milliseconds);
 			ni.ui.MF.animator.update(seconds);
 			LevelObject level = LevelObject.getLevelObject();
-			if (level != null && !gameTimer.isPaused()) level.updateEntities(seconds);
+			if (level != null) level.updateEntities(gameTimer.isPaused() ? 0 : seconds);
 		}
 	}
 

@@ -53,7 +53,7 @@ namespace ni.game.logic
 
 		public void loadLevel(int levelNum) { loadLevelOrWindow(Str.create(getLevelPath(levelNum))); }
 
-		private void unloadCurrent()
+		public void unloadCurrent()
 		{
 			if (myScreenWindow != null) { myScreenWindow.destroy(); myScreenWindow = null; }
 			ni.game.based.LevelObject level = ni.game.based.LevelObject.getLevelObject();
@@ -77,7 +77,6 @@ namespace ni.game.logic
 			GameLogic.Instance.gameTimer.resetCounter();
 			level.load(json);
 			Debug.Log("level loaded: " + level.getLevelNum());
-			MF.device.setPaused(ni.game.based.EELevelObject.myWaitForFirstClick);
 			GameLogic.Instance.eventManager.fireEvent(new LevelLoadedEvent(level));
 		}
 
@@ -235,9 +234,29 @@ namespace ni.game.based
 				CalcVarBase goalVar = variables.getVariable(goal.getStr("var"));
 				addDestroyHandler(() => goalVar.removeValueListener(id));
 			}
+			JsonSerializer.Array triggers = json.getArray("triggers");
+			for (int i = 0; triggers != null && i < triggers.size(); i++) addTrigger(triggers.getItem(i));
 			EELevelObject.myWaitForFirstClick = false;
 			onLoaded();
 			foreach (Manuscript script in myScripts) script.start();
+		}
+
+		// {"var", "value", "trigger", "parameter"}: fires the trigger once the variable reaches the value
+		private void addTrigger(JsonSerializer json)
+		{
+			CalcVarBase variable = GameLogic.Instance.variablesManager.getVariable(json.getStr("var"));
+			float value = json.getFloat("value", 1);
+			string trigger = json.getString("trigger", "");
+			JsonNode parameterNode = json.myObject["parameter"];
+			object parameter = parameterNode is JsonValue v && v.TryGetValue(out string text) ? (object)text : parameterNode == null ? null : (object)(int)parameterNode;
+			bool isFired = false;
+			ulong id = variable.addValueListener((var, oldValue, newValue) =>
+			{
+				if (isFired || newValue < value) return;
+				isFired = true;
+				GameLogic.Instance.eventManager.fireEvent(new TriggerCompletedEvent(trigger, parameter));
+			});
+			addDestroyHandler(() => variable.removeValueListener(id));
 		}
 
 		// all goals met: the game timer stops and the trigger levelCompleted fires
@@ -250,7 +269,7 @@ namespace ni.game.based
 			GameLogic.Instance.eventManager.fireEvent(new TriggerCompletedEvent("levelCompleted", null));
 		}
 
-		// {"role", "roleType", "layer", "x", "y", "z", "animator", "dots": [{"name","x","y","z"}], "helperRoles": [...], "features": [...], "blackboard": {}}
+		// {"role", "roleType", "layer", "x", "y", "z", "animator", "components": ["EELiftCableRenderer", ...], "parts": [{"name"}], "dots": [{"name","x","y","z"}], "helperRoles": [...], "features": [...], "blackboard": {}}
 		private void loadEntity(JsonSerializer json)
 		{
 			EntityObject entity = new EntityObject();
@@ -260,6 +279,7 @@ namespace ni.game.based
 			EETransformData data = entity.get<EETransformData>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EETransformData>());
 			data.set(new Vector3(json.getFloat("x", 0), json.getFloat("y", 0), json.getFloat("z", 0)));
 			entity.add(new CrossComponent { myName = role });
+			foreach (Str component in json.getStrList("components")) entity.add((EntityComponent)Activator.CreateInstance(typeof(EntityComponent).Assembly.GetType("ni.game.logic." + component.String, true)));
 			MeshAnimator drawable = entity.get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).getDrawable();
 			drawable.myName = json.getStr("animator", role);
 			JsonSerializer.Array parts = json.getArray("parts");
@@ -289,6 +309,7 @@ namespace ni.game.based
 
 		public void updateEntities(float seconds)
 		{
+			if (EELevelObject.myWaitForFirstClick && !MF.device.isPaused()) MF.device.setPaused(true);
 			foreach (EntityObject e in GameLogic.Instance.gameObjectDescriptorManager.getEntities().ToArray())
 			{
 				EEPathFollower follower = e.get<EEPathFollower>();

@@ -60,7 +60,7 @@ namespace ni.game.logic.actions
 
 	public static class ActionFabric
 	{
-		private static readonly Dictionary<Str, ActionBase> ourActions = new Dictionary<Str, ActionBase>();
+		private static readonly Dictionary<Str, ActionBase> ourActions = new Dictionary<Str, ActionBase> { { SystemStrings.str_changeVariables, new ChangeVariablesAction() } };
 
 		public static void registerAction(Str name, ActionBase prototype) { ourActions[name] = prototype; }
 		public static bool isRegistered(Str name) { return ourActions.ContainsKey(name); }
@@ -76,11 +76,28 @@ namespace ni.game.logic.actions
 		}
 	}
 
+	// {"type": "changeVariables", "variables": {"name": amount}}: adds each amount to its variable
 	public class ChangeVariablesAction : ActionBase
 	{
 		public List<CalcVarBase> myVariables = new List<CalcVarBase>();
 		public List<CalcVarBase> getVariables() { return myVariables; }
 		public override ActionBase createInstance() { return new ChangeVariablesAction(); }
+
+		public override void loadFromJson(JsonSerializer json)
+		{
+			base.loadFromJson(json);
+			JsonSerializer variables = json.getObject("variables");
+			if (variables != null) foreach (string name in variables.keys()) myVariables.Add(new CalcVarBase(Str.create(name), variables.getFloat(name, 0)));
+		}
+
+		public override void process(FeatureBase feature, EntityObject entity, Job complete)
+		{
+			if (checkAllConditions(entity))
+			{
+				foreach (CalcVarBase v in myVariables) GameLogic.Instance.variablesManager.getVariable(v.getName()).inc(v.getValue());
+			}
+			complete();
+		}
 	}
 
 	public class CreateObjectAction : ActionBase

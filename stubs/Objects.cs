@@ -262,6 +262,8 @@ namespace ni.animation
 			animator.name = name.String;
 			animator.getEntity().get<MeshUtilsRuntimeData>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<MeshUtilsRuntimeData>());
 			animator.getEntity().get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).setDrawable(animator);
+			animator.getEntity().add(new EEHighlightRenderer());
+			animator.getEntity().add(new EETintColor());
 			return animator;
 		}
 

@@ -70,7 +70,7 @@ namespace ni.ui
 		{
 			setActive(true);
 			onShow();
-			Debug.Log("window shown: " + myWindowPath + WindowLayout.describe(this));
+			Debug.Log("window shown: " + (myWindowPath == null ? name : myWindowPath.String) + WindowLayout.describe(this));
 		}
 
 		public void show() { showNow(); }
@@ -81,7 +81,7 @@ namespace ni.ui
 			foreach (Action a in myOnBeforeHideDelegates.ToArray()) a();
 			setActive(false);
 			onHide();
-			if (wasActive) Debug.Log("window hidden: " + myWindowPath);
+			if (wasActive) Debug.Log("window hidden: " + (myWindowPath == null ? name : myWindowPath.String));
 			foreach (Action a in myOnHideDelegates.ToArray()) a();
 		}
 
@@ -163,6 +163,7 @@ namespace ni.ui
 			{
 				if (!child.isActive()) continue;
 				if (child is TextObjectTMP text && text.getText().Length > 0) texts.Add(child.name + ": " + text.getText());
+				if (child is MeshAnimatorObject mesh && mesh.myMesh != null) texts.Add(child.name + ": <" + mesh.myMesh + ">");
 				collect(child, texts);
 			}
 		}

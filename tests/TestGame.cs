@@ -52,8 +52,16 @@ namespace RescueTeam.Tests
 			return n;
 		}
 
+		public T level<T>() where T : ni.game.based.LevelObject { return (T)ni.game.based.LevelObject.getLevelObject(); }
+
+		// the game is left: its level unloaded, the game's statics back to their start
 		public void Dispose()
 		{
+			GameLogic.Instance.levelManager.unloadCurrent();
+			foreach (Type type in typeof(RescueTeamBootManager).Assembly.GetTypes())
+			{
+				if (type.TypeInitializer != null && !type.IsGenericTypeDefinition) type.TypeInitializer.Invoke(null, null);
+			}
 			Console.SetOut(myConsole);
 			Directory.Delete(saveFolder, true);
 		}

@@ -4,5 +4,15 @@ namespace rescueteam.ui
 {
 	public class LevelStartWindow : UIWindowBaseObject
 	{
+		protected override void onCreated()
+		{
+			base.onCreated();
+
+			NIButtonMesh startButton = getChildByName<NIButtonMesh>("StartButton");
+			if (startButton != null)
+			{
+				startButton.addListener((btn) => { hideNow(); });
+			}
+		}
 	}
 }
