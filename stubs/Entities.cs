@@ -142,6 +142,7 @@ namespace ni.game.logic
 			{
 				myIsMoving = false;
 				myPoints.Clear();
+				Debug.Log("entity " + EntityUtils.getRole(myEntity) + ": at (" + data.myxV2 + ", " + data.myyV2 + ")");
 				Job finish = onFinish;
 				finish?.Invoke();
 			}
@@ -244,9 +245,16 @@ namespace ni.game.logic
 			return animator == null || animator.getDrawable().myName == null ? Str.Empty : animator.getDrawable().myName;
 		}
 
-		public static void setBlackboardValue(EntityObject entity, Str key, object value) { entity.myBlackboard[key] = value; }
+		public static void setBlackboardValue(EntityObject entity, Str key, object value)
+		{
+			entity.myBlackboard[key] = value;
+			Debug.Log("entity " + getRole(entity) + ": blackboard " + key + " = " + (value is EntityObject e ? getRole(e).String : value));
+		}
 		public static object getObjectFromBlackboard(EntityObject entity, Str key) { object value; return key != null && entity.myBlackboard.TryGetValue(key, out value) ? value : null; }
-		public static void removeBlackboardEntry(EntityObject entity, Str key) { if (key != null) entity.myBlackboard.Remove(key); }
+		public static void removeBlackboardEntry(EntityObject entity, Str key)
+		{
+			if (key != null && entity.myBlackboard.Remove(key)) Debug.Log("entity " + getRole(entity) + ": blackboard " + key + " removed");
+		}
 
 		public static ni.ui.Tween getTweenFromTweenComponent(EntityObject entity, Str name) { ni.ui.Tween t; return entity.myTweens.TryGetValue(name, out t) ? t : null; }
 		public static void addTweenToTweenComponent(EntityObject entity, Str name, ni.ui.Tween tween, bool isReplace) { entity.myTweens[name] = tween; }

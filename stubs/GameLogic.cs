@@ -184,6 +184,7 @@ namespace ni.game.logic
 			Func<EntityObject> fabric = getRoleFabric(role);
 			EntityObject entity = fabric != null ? fabric() : new EntityObject();
 			if (entity.myDescriptor == null) entity.myDescriptor = new GameObjectDescriptor(role, null);
+			entity.get<HelperComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<HelperComponent>());
 			entity.get<EETransformData>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EETransformData>());
 			entity.get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).getDrawable().myName = role;
 			if (isBind) bindEntity(entity, null, true);

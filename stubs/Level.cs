@@ -221,7 +221,9 @@ namespace ni.game.based
 			JsonSerializer strings = json.getObject("levelStrings");
 			if (strings != null) foreach (string key in strings.keys()) myLevelStrings[Str.create(key)] = strings.getStr(key);
 			JsonSerializer.Array entities = json.getArray("entities");
-			for (int i = 0; entities != null && i < entities.size(); i++) loadEntity(entities.getItem(i));
+			List<EntityObject> loaded = new List<EntityObject>();
+			for (int i = 0; entities != null && i < entities.size(); i++) loaded.Add(loadEntity(entities.getItem(i)));
+			for (int i = 0; i < loaded.Count; i++) loadBlackboard(loaded[i], entities.getItem(i).getObject("blackboard"));
 			JsonSerializer.Array scripts = json.getArray("scripts");
 			for (int i = 0; scripts != null && i < scripts.size(); i++) myScripts.Add(Manuscript.load(scripts.getItem(i)));
 			JsonSerializer.Array goals = json.getArray("goals");
@@ -270,7 +272,19 @@ namespace ni.game.based
 		}
 
 		// {"role", "roleType", "layer", "x", "y", "z", "animator", "components": ["EELiftCableRenderer", ...], "parts": [{"name"}], "dots": [{"name","x","y","z"}], "helperRoles": [...], "features": [...], "blackboard": {}}
-		private void loadEntity(JsonSerializer json)
+		// {"key": "text"}, or {"key": "@role"} for the first entity of that role
+		private static void loadBlackboard(EntityObject entity, JsonSerializer json)
+		{
+			if (json == null) return;
+			foreach (string key in json.keys())
+			{
+				string value = json.getString(key, "");
+				object item = value.StartsWith("@") ? (object)GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(Str.create(value.Substring(1)))[0] : Str.create(value);
+				EntityUtils.setBlackboardValue(entity, Str.create(key), item);
+			}
+		}
+
+		private EntityObject loadEntity(JsonSerializer json)
 		{
 			EntityObject entity = new EntityObject();
 			Str role = json.getStr("role");
@@ -298,6 +312,11 @@ namespace ni.game.based
 			{
 				FeatureBase feature = FeatureFabric.create(features.getItem(i));
 				featureComponent.myFeatures.Add(feature);
+				if (feature is WorkerBaseFeature workerBase)
+				{
+					workerBase.myWorkerBaseEntity = entity;
+					ni.game.logic.workqueue.UnitWorkQueue.addWorkerBase(workerBase.myRole, workerBase);
+				}
 				entity.myDescriptor.myFeatures.Add(feature);
 			}
 			entity.add(new TargetInfoComponent { myDescriptor = entity.myDescriptor });
@@ -305,10 +324,19 @@ namespace ni.game.based
 			myLayers[entity.myLayer].add(entity);
 			GameLogic.Instance.gameObjectDescriptorManager.bindEntity(entity, null, true);
 			onEntityLoaded(entity.myLayer, entity);
+			return entity;
 		}
+
+		private BaseObject myShownWeather;
 
 		public void updateEntities(float seconds)
 		{
+			if (myWeatherObject != myShownWeather && myWeatherObject != null)
+			{
+				myShownWeather = myWeatherObject;
+				Transform t = myWeatherObject.transform;
+				Debug.Log("weather " + myWeatherObject.name + ": on " + (t.parent == GridgroundLayer.transform ? "GridgroundLayer" : "stage") + " at " + t.localPosition + ", turned " + t.eulerAngles);
+			}
 			if (EELevelObject.myWaitForFirstClick && !MF.device.isPaused()) MF.device.setPaused(true);
 			foreach (EntityObject e in GameLogic.Instance.gameObjectDescriptorManager.getEntities().ToArray())
 			{
@@ -341,6 +369,8 @@ namespace ni.game.based
 			MeshAnimator drawable = entity.get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).getDrawable();
 			drawable.myName = animatorName;
 			drawable.setSequence(sequence, type);
+			entity.add(new HelperComponent());
+			entity.add(new SendCharacterTargetSpeedComponent());
 			return entity;
 		}
 	}

@@ -60,7 +60,7 @@ namespace ni.game.logic.actions
 
 	public static class ActionFabric
 	{
-		private static readonly Dictionary<Str, ActionBase> ourActions = new Dictionary<Str, ActionBase> { { SystemStrings.str_changeVariables, new ChangeVariablesAction() } };
+		private static readonly Dictionary<Str, ActionBase> ourActions = new Dictionary<Str, ActionBase> { { SystemStrings.str_changeVariables, new ChangeVariablesAction() }, { SystemStrings.str_queueForWork, new QueueForWorkAction() } };
 
 		public static void registerAction(Str name, ActionBase prototype) { ourActions[name] = prototype; }
 		public static bool isRegistered(Str name) { return ourActions.ContainsKey(name); }
@@ -114,9 +114,32 @@ namespace ni.game.logic.actions
 		public override ActionBase createInstance() { return new CreateObjectAction(); }
 	}
 
+	// {"type": "queueForWork", "role": "worker", "feature": "work", "workTime": 1000}: a worker of the role takes the item
 	public class QueueForWorkAction : ActionBase
 	{
+		private Str myRole;
+		private Str myWorkerFeature;
+		private int myWorkTime;
+
 		public override ActionBase createInstance() { return new QueueForWorkAction(); }
+
+		public override void loadFromJson(JsonSerializer json)
+		{
+			base.loadFromJson(json);
+			myRole = json.getStr("role", SystemStrings.str_worker);
+			myWorkerFeature = json.getStr("feature");
+			myWorkTime = json.getInt("workTime", 0);
+		}
+
+		public override void process(FeatureBase feature, EntityObject entity, Job complete)
+		{
+			if (checkAllConditions(entity))
+			{
+				GameLogic.Instance.eventManager.fireEvent(new CheckMarkEvent { isAdded = true });
+				ni.game.logic.workqueue.UnitWorkQueue.handOver(myRole, entity, myWorkerFeature, myWorkTime);
+			}
+			complete();
+		}
 	}
 }
 
@@ -164,7 +187,7 @@ namespace ni.game.logic.features
 
 	public static class FeatureFabric
 	{
-		private static readonly Dictionary<Str, Func<FeatureBase>> ourFabrics = new Dictionary<Str, Func<FeatureBase>>();
+		private static readonly Dictionary<Str, Func<FeatureBase>> ourFabrics = new Dictionary<Str, Func<FeatureBase>> { { Str.create("workerBase"), () => new WorkerBaseFeature() } };
 		public static void registerFeatureFabric(Str name, Func<FeatureBase> fabric) { ourFabrics[name] = fabric; }
 		public static bool isRegistered(Str name) { return ourFabrics.ContainsKey(name); }
 
@@ -177,9 +200,18 @@ namespace ni.game.logic.features
 		}
 	}
 
+	// {"name": "workerBase", "role": "worker"}: the entity is the base of that role's workers
 	public class WorkerBaseFeature : FeatureBase
 	{
 		public EntityObject myWorkerBaseEntity;
+		public Str myRole;
+
+		public override void loadFromJson(JsonSerializer json)
+		{
+			base.loadFromJson(json);
+			myRole = json.getStr("role", SystemStrings.str_worker);
+		}
+
 		public static object findPathTo(EntityObject entity, out WorkerBaseFeature baseFeature, Str role) { baseFeature = null; return null; }
 		public static void showImpassablePath(object path, WorkerBaseFeature baseFeature) { }
 
@@ -353,6 +385,84 @@ namespace ni.game.logic.workqueue
 			GameLogic.Instance.eventManager.fireEvent(new CheckMarkEvent { isCanceled = true });
 		}
 
+		private static EntityObject takeWorker(Str role)
+		{
+			foreach (EntityObject e in GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(role)) if (!ourBusy.Contains(e)) return e;
+			if (getWorkersAtBaseCount(role) <= 0 || GameLogic.Instance.gameObjectDescriptorManager.getRoleFabric(role) == null) return null;
+			EntityObject worker = GameLogic.Instance.gameObjectDescriptorManager.createAndBindEntity(role, true);
+			List<WorkerBaseFeature> bases = getWorkerBases(role);
+			if (bases != null && bases[0].myWorkerBaseEntity != null) ni.game.units.UnitsManager.placeEntityAtDot(worker, null, bases[0].myWorkerBaseEntity, false);
+			return worker;
+		}
+
+		// the item goes to a free worker of the role: the worker's feature, or its run to the item; then the work, then back to its base
+		public static void handOver(Str role, EntityObject item, Str workerFeatureName, int workTime)
+		{
+			EntityObject worker = takeWorker(role);
+			if (worker == null) return;
+			ourBusy.Add(worker);
+			EventManager events = GameLogic.Instance.eventManager;
+			AddEntityToQueueEvent queueEvent = new AddEntityToQueueEvent { myEntity = item };
+			worker.get<QueueEventComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<QueueEventComponent>()).myQueueEvent = queueEvent;
+			events.fireEvent(queueEvent);
+			events.fireEvent(new ni.game.logic.workqueue.events.WorkerSentEvent { myWorkerRole = role });
+			FeatureBasedComponent features = worker.get<FeatureBasedComponent>();
+			FeatureBase workerFeature = features == null || workerFeatureName == null ? null : features.myFeatures.getFeature(workerFeatureName);
+			if (workerFeature != null)
+			{
+				ActionBase.processAllActions(workerFeature, workerFeature.myActions, worker, () => work(role, worker, item, workTime));
+				return;
+			}
+			ni.game.units.UnitsManager.sendCharacterToFollowTarget(worker, item, null);
+			events.fireEvent(new ni.game.logic.workqueue.events.WorkerRunningToEntity { myActorRole = role, myWorker = worker, myTarget = item });
+			events.fireEvent(new SendCharacterActionEvent { myEntity = worker, myTarget = item });
+			whenArrived(worker, () => work(role, worker, item, workTime));
+		}
+
+		private static void work(Str role, EntityObject worker, EntityObject item, int workTime)
+		{
+			UnitGoalComponent goal = worker.get<UnitGoalComponent>();
+			float coefficient = ni.game.based.BaseBootManager.Instance.getWorkTimeCoeff(item) * (goal == null ? 1 : goal.myCurrentWorkTimeSlowCoefficient());
+			GameLogic.Instance.gameTimer.CallDelayed((int)(workTime * coefficient), () =>
+			{
+				GameLogic.Instance.eventManager.fireEvent(new FinishWorkOnItemEvent { myEntity = item, myWorker = worker });
+				GameObjectDescriptorManager.bindFeature(item, SystemStrings.str_workCompleted, true);
+				returnToBase(role, worker, item);
+			}, "WorkOnItemJob");
+		}
+
+		private static void returnToBase(Str role, EntityObject worker, EntityObject item)
+		{
+			List<WorkerBaseFeature> bases = getWorkerBases(role);
+			WorkerBaseFeatureEvent baseEvent = new WorkerBaseFeatureEvent { myWorker = worker, myWorkerBaseFeature = bases == null ? null : bases[0] };
+			GameLogic.Instance.eventManager.fireEvent(baseEvent);
+			EntityObject baseEntity = baseEvent.myWorkerBaseFeature == null ? null : baseEvent.myWorkerBaseFeature.myWorkerBaseEntity;
+			Job parked = () =>
+			{
+				GameLogic.Instance.eventManager.fireEvent(new ni.game.logic.workqueue.events.WorkerParkedEvent { myWorkerRole = role });
+				GameObjectDescriptorManager.bindFeature(item, SystemStrings.str_returnedToBase, true);
+				ourBusy.Remove(worker);
+				GameLogic.Instance.eventManager.fireEvent(new ni.game.logic.workqueue.events.WorkerFreeEvent { ROLE = role, myWorker = worker });
+			};
+			if (baseEntity == null) { parked(); return; }
+			ni.game.units.UnitsManager.sendCharacterToFollowTarget(worker, baseEntity, null);
+			GameLogic.Instance.eventManager.fireEvent(new SendCharacterToBaseEvent { myEntity = worker, myTarget = baseEntity });
+			whenArrived(worker, parked);
+		}
+
+		private static void whenArrived(EntityObject worker, Job then)
+		{
+			EEPathFollower follower = worker.get<EEPathFollower>();
+			Job check = null;
+			check = () =>
+			{
+				if (follower.myIsMoving) return;
+				GameLogic.Instance.gameTimer.kill(check);
+				then();
+			};
+			GameLogic.Instance.gameTimer.CallDelayed(20, check, "WaitForArrivalJob", true);
+		}
+
 		public static List<WorkerBaseFeature> getWorkerBases(Str role) { List<WorkerBaseFeature> l; return ourBases.TryGetValue(role, out l) ? l : null; }
 
 		public static void addWorkerBase(Str role, WorkerBaseFeature feature)
@@ -436,7 +546,12 @@ namespace ni.game.units
 		}
 
 		public static void insertBrain(EntityObject entity, BTree tree) { brain(entity).myTree = tree; }
-		public static void setTaskToBrain(EntityObject entity, BTree tree) { brain(entity).myTask = tree; }
+
+		public static void setTaskToBrain(EntityObject entity, BTree tree)
+		{
+			brain(entity).myTask = tree;
+			Debug.Log("entity " + EntityUtils.getRole(entity) + ": brain task " + tree.myName);
+		}
 
 		// the character runs to the dot of the target
 		public static void sendCharacterToFollowTarget(EntityObject entity, EntityObject target, Str dot)

@@ -208,6 +208,7 @@ namespace ni.animation.mesh
 	public class MeshAnimator : BaseObject
 	{
 		public Str myName;
+		public bool myIsPart;
 		public Str mySequence;
 		public int myFrame;
 		public float myFPS = 30;
@@ -225,10 +226,17 @@ namespace ni.animation.mesh
 		public void registerForUpdates() { }
 		public List<MeshPart> getParts() { return myParts; }
 
+		public override void setActive(bool isActive)
+		{
+			base.setActive(isActive);
+			if (myIsPart) Debug.Log("mesh part " + myName + ": " + (isActive ? "shown" : "hidden") + ", sequence " + mySequence + ", fps " + myFPS);
+		}
+
 		public MeshAnimator addPart(Str name)
 		{
 			MeshAnimator part = createObject<MeshAnimator>(this);
 			part.myName = name;
+			part.myIsPart = true;
 			myParts.Add(new MeshPart { mySequenceName = name, mySequencePart = part });
 			return part;
 		}

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using ni.game.logic;
 using ni.game.logic.workqueue;
 using ni.manuscript;
@@ -14,6 +17,22 @@ namespace RescueTeam.Tests
 	// The game started as the host starts it, with a save folder of its own and fresh engine state.
 	public class TestGame : IDisposable
 	{
+		private static readonly Dictionary<FieldInfo, object> ourStartValues = new Dictionary<FieldInfo, object>();
+
+		// the values the game's static fields have when their types are initialized
+		static TestGame()
+		{
+			foreach (Type type in typeof(RescueTeamBootManager).Assembly.GetTypes())
+			{
+				if (type.IsGenericTypeDefinition) continue;
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!field.IsLiteral && !field.IsInitOnly) ourStartValues[field] = field.GetValue(null);
+				}
+			}
+		}
+
 		public readonly string saveFolder = Path.Combine(Path.GetTempPath(), "rescueteam-test-" + Guid.NewGuid().ToString("N"));
 		public RescueTeamBootManager boot;
 		public readonly StringWriter output = new StringWriter();
@@ -58,10 +77,7 @@ namespace RescueTeam.Tests
 		public void Dispose()
 		{
 			GameLogic.Instance.levelManager.unloadCurrent();
-			foreach (Type type in typeof(RescueTeamBootManager).Assembly.GetTypes())
-			{
-				if (type.TypeInitializer != null && !type.IsGenericTypeDefinition) type.TypeInitializer.Invoke(null, null);
-			}
+			foreach (KeyValuePair<FieldInfo, object> field in ourStartValues) field.Key.SetValue(null, field.Value);
 			Console.SetOut(myConsole);
 			Directory.Delete(saveFolder, true);
 		}
