@@ -229,9 +229,11 @@ namespace ni.game.achievements
 		private static readonly List<Achieve> ourAchieves = new List<Achieve>();
 		private static readonly Queue<Achieve> ourShowQueue = new Queue<Achieve>();
 		private static bool ourIsListening;
+		private static string ourConfigName;
 
 		public static void loadConfig(string name)
 		{
+			ourConfigName = name;
 			ourAchieves.Clear();
 			JsonArray list = (JsonArray)((JsonObject)ResourceFiles.read("Data/" + name))["achieves"];
 			foreach (JsonNode n in list)
@@ -255,7 +257,12 @@ namespace ni.game.achievements
 		}
 
 		public static void startListen(int levelNum) { ourIsListening = true; }
-		public static void stopListen() { ourIsListening = false; }
+		// the end of a level's listening: what was completed in it is kept
+		public static void stopListen()
+		{
+			if (ourIsListening && ourConfigName != null) save(ourConfigName);
+			ourIsListening = false;
+		}
 		public static bool isListening() { return ourIsListening; }
 
 		public static void setAchieveCompleted(int id, bool isCompleted)
