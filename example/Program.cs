@@ -3,10 +3,15 @@
 //   <ACTION>        a button press, fired as the ActionEvent the button fires (GOTO_MAP, PLAY_LEVEL_1, ...)
 //   click:<role>    a click on the first entity with that role (and the engine's MouseClickEvent)
 //   wait:<ms>       that much game time passes
+//   open:<Window>[:<n>]  opens a window made for the game's other screens and calls its setup with n
 // The save folder is ./save, or the folder named by RESCUETEAM_SAVE.
 using System;
 using ni.game.logic;
+using ni.ui;
+using ni.utils.str;
 using rescueteam;
+using rescueteam.ui;
+using rescueteam.ui.extra;
 using UnityEngine;
 
 namespace example
@@ -49,7 +54,12 @@ namespace example
 				for (int i = 0; i < frames; i++) frame(boot, FRAME_SECONDS);
 				return;
 			}
-			if (word.StartsWith("click:"))
+			if (word.StartsWith("open:"))
+			{
+				string[] parts = word.Split(':');
+				open(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 0);
+			}
+			else if (word.StartsWith("click:"))
 			{
 				GameLogic.Instance.levelManager.clickEntity(ni.utils.str.Str.create(word.Substring(6)));
 			}
@@ -58,6 +68,43 @@ namespace example
 				GameLogic.Instance.eventManager.fireEvent(new ActionEvent(word, null));
 			}
 			frame(boot, 0);
+		}
+	
+		// the windows that the game's other screens open
+		private static void open(string window, int n)
+		{
+			WindowManager windows = GameLogic.Instance.windowManager;
+			switch (window)
+			{
+				case "PersonBiographyWindow":
+					PersonBiographyWindow biography = windows.openWindow<PersonBiographyWindow>(Str.create("Data/Windows/ExtraBoxPersonBiography"), WindowType.System, null, false);
+					biography.setup(n);
+					biography.showNow();
+					break;
+				case "FbiFileWindow":
+					FbiFileWindow fbiFile = windows.openWindow<FbiFileWindow>(Str.create("Data/Windows/ExtraBoxFbiFile"), WindowType.System, null, false);
+					fbiFile.setup(n);
+					fbiFile.showNow();
+					break;
+				case "LevelGuideWindow":
+					LevelGuideWindow.openWindow(ni.game.based.LevelObject.getLevelObject() != null).setup(n);
+					break;
+				case "AnyClickWindow":
+					windows.openWindow<AnyClickWindow>(Str.create("Data/Windows/AnyClickWindow"), WindowType.System);
+					break;
+				case "BonusButtonInfoPopup":
+					BonusButtonInfoPopup bonus = windows.openWindow<BonusButtonInfoPopup>(Str.create("Data/Windows/BonusButtonInfoPopup"), WindowType.Popup, null, false);
+					bonus.initialize(0, 0, 0.3f);
+					bonus.setTexts("%bonus_button_info%");
+					bonus.showNow();
+					break;
+				case "LobbyInfoPopup":
+					LobbyInfoPopup lobby = windows.openWindow<LobbyInfoPopup>(Str.create("Data/Windows/LobbyInfoPopup"), WindowType.Popup, null, false);
+					lobby.initialize(0, 0, 0.3f);
+					lobby.setTexts("%lobby_info%");
+					lobby.showNow();
+					break;
+			}
 		}
 	}
 }

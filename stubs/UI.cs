@@ -164,6 +164,7 @@ namespace ni.ui
 				if (!child.isActive()) continue;
 				if (child is TextObjectTMP text && text.getText().Length > 0) texts.Add(child.name + ": " + text.getText());
 				if (child is MeshAnimatorObject mesh && mesh.myMesh != null) texts.Add(child.name + ": <" + mesh.myMesh + ">");
+				if (child is ni.animation.mesh.MeshAnimator animator && !(obj is MeshAnimatorObject) && animator.myName != null) texts.Add(child.name + ": <" + animator.myName + ">");
 				collect(child, texts);
 			}
 		}
