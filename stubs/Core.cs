@@ -88,15 +88,18 @@ namespace ni.game.logic
 		public long getGameTimerCounter() { return myTime; }
 		public void resetCounter() { myTime = 0; }
 
+		// runs each task that is due, once a frame; tasks added meanwhile wait for the next frame
 		public void update(int milliseconds)
 		{
 			if (myIsPaused) return;
 			long end = myTime + milliseconds;
+			HashSet<Task> waiting = new HashSet<Task>(myTasks);
 			while (true)
 			{
 				Task next = null;
-				foreach (Task t in myTasks) if (t.myDue <= end && (next == null || t.myDue < next.myDue)) next = t;
+				foreach (Task t in myTasks) if (waiting.Contains(t) && t.myDue <= end && (next == null || t.myDue < next.myDue)) next = t;
 				if (next == null) break;
+				waiting.Remove(next);
 				myTime = Math.Max(myTime, next.myDue);
 				bool again = next.myRepeat && (next.myCount == 0 || --next.myCount > 0);
 				if (again) next.myDue = myTime + Math.Max(1, next.myDelay);
@@ -228,6 +231,21 @@ namespace ni.game.logic
 			Debug.Log("profile: " + key + " = " + value.ToJsonString());
 			save();
 		}
+
+		private JsonObject getStorage()
+		{
+			if (myProfile == null) createDefaultProfileConfig();
+			if (!(myProfile["storage"] is JsonObject storage)) { storage = new JsonObject(); myProfile["storage"] = storage; }
+			return storage;
+		}
+
+		public T readStorage<T>(string key, T def)
+		{
+			JsonNode node = getStorage()[key];
+			return node == null ? def : node.GetValue<T>();
+		}
+
+		public void writeStorage<T>(string key, T value) { getStorage()[key] = JsonValue.Create(value); }
 
 		public void save()
 		{

@@ -36,7 +36,8 @@ namespace ni.manuscript
 		public static bool isExecutionAllowed() { return ourIsExecutionAllowed; }
 	}
 
-	// a script: its commands run one a frame while scripts of its type are enabled
+	// a script: its commands run one a frame while scripts of its type are enabled; a running
+	// tutorial script makes IsTutorialActive 1 until it ends
 	public class Manuscript
 	{
 		public delegate void AfterCommandExecuteDelegate(Manuscript manuscript, IManuscriptExpression expression);
@@ -86,6 +87,7 @@ namespace ni.manuscript
 			if (!ManuscriptEngine.isEnabledScriptsForType(myType) || !ManuscriptEngine.isExecutionAllowed()) { myStepJob = GameLogic.Instance.stage.getTImer().CallDelayed(100, step, "ManuscriptStep"); return; }
 			if (myCurrentCommand >= myCommands.Count) { endOfScript(); return; }
 			JsonSerializer command = myCommands[myCurrentCommand];
+			if (myType == SystemStrings.str_tutorial) GameLogic.Instance.variablesManager.setVariableValue(SystemStrings.str_IsTutorialActive, 1);
 			IManuscriptExpression factory;
 			IManuscriptExpression expression = null;
 			if (ourFactories.TryGetValue(command.getString("command", ""), out factory))
@@ -103,6 +105,8 @@ namespace ni.manuscript
 			if (myIsEnded) return;
 			myIsEnded = true;
 			GameLogic.Instance.stage.getTImer().kill(myStepJob);
+			if (myType == SystemStrings.str_tutorial) GameLogic.Instance.variablesManager.setVariableValue(SystemStrings.str_IsTutorialActive, 0);
+			Debug.Log("script " + myType + " ended");
 			foreach (Action l in myCompletedListeners.ToArray()) l();
 		}
 	}
@@ -112,6 +116,8 @@ namespace ni.manuscript.expressions.functions
 {
 	public class TutorialBox : UIWindowBaseObject
 	{
+		protected override void onObjectCreated() { setActive(false); }
+
 		public void setMessage(string text)
 		{
 			TextObjectTMP textObject = getChildByName<TextObjectTMP>("Text");
@@ -120,9 +126,10 @@ namespace ni.manuscript.expressions.functions
 		}
 	}
 
-	// the command <name>: opens a message window with the command's "text"
+	// the command <name>: opens a message window with the command's "text" in place of the one before
 	public class OpenTutorialBox : IManuscriptExpression
 	{
+		private static TutorialBox ourOpenBox;
 		private readonly string myName;
 		protected TutorialBox myMessageWindow;
 
@@ -133,7 +140,10 @@ namespace ni.manuscript.expressions.functions
 
 		public void execute(ni.manuscript.Manuscript manuscript, JsonSerializer command)
 		{
+			if (ourOpenBox != null) ourOpenBox.destroy();
 			createMessageBox();
+			ourOpenBox = myMessageWindow;
+			GameLogic.Instance.windowManager.addWindow(myMessageWindow);
 			myMessageWindow.name = myName;
 			myMessageWindow.myWindowPath = Str.create(myName);
 			myMessageWindow.setMessage(command.getString("text", ""));

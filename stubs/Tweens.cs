@@ -196,13 +196,12 @@ namespace ni.ui
 		public int getNumLayers() { return myNumLayers; }
 	}
 
-	// small key-value storage saved with the player profile
+	// small key-value storage: the "storage" object of the player profile file
 	public class Storager
 	{
-		private readonly Dictionary<string, object> myValues = new Dictionary<string, object>();
-		public T read<T>(string key, T def) { object v; return myValues.TryGetValue(key, out v) ? (T)v : def; }
-		public void write<T>(string key, T value) { myValues[key] = value; }
-		public void save(bool isForce) { }
+		public T read<T>(string key, T def) { return GameLogic.Instance.userProfilesManager.readStorage(key, def); }
+		public void write<T>(string key, T value) { GameLogic.Instance.userProfilesManager.writeStorage(key, value); }
+		public void save(bool isForce) { GameLogic.Instance.userProfilesManager.save(); }
 	}
 
 	public static class MF

@@ -77,11 +77,15 @@ namespace ni.ui
 
 		public void hideNow()
 		{
-			bool wasActive = isActive();
+			if (!isActive())
+			{
+				setActive(false);
+				return;
+			}
 			foreach (Action a in myOnBeforeHideDelegates.ToArray()) a();
 			setActive(false);
 			onHide();
-			if (wasActive) Debug.Log("window hidden: " + (myWindowPath == null ? name : myWindowPath.String));
+			Debug.Log("window hidden: " + (myWindowPath == null ? name : myWindowPath.String));
 			foreach (Action a in myOnHideDelegates.ToArray()) a();
 		}
 
@@ -120,6 +124,32 @@ namespace ni.ui
 
 		protected virtual void setBackButtonPosition() { }
 		protected virtual void setLogoPosition() { }
+	}
+
+	// the pause menu: the game time stops while it is shown; its ContinueButton closes it and the
+	// tutorial scripts come back as OptionsWindow.lastTutorialScriptsState kept them
+	public class PauseWindow : UIWindowBaseObject
+	{
+		private bool myHasPausedTime;
+
+		protected override void onCreated()
+		{
+			getChildByName<NIButtonMesh>("ContinueButton")?.addListener(b => hideNow());
+		}
+
+		protected override void onShow()
+		{
+			myHasPausedTime = !GameLogic.Instance.gameTimer.isPaused();
+			GameLogic.Instance.gameTimer.pause();
+			GameLogic.Instance.eventManager.fireEvent(new PauseWindowEvent(true));
+		}
+
+		protected override void onHide()
+		{
+			if (myHasPausedTime) GameLogic.Instance.gameTimer.resume();
+			if (OptionsWindow.lastTutorialScriptsState) ni.manuscript.ManuscriptEngine.enableScriptsForType(SystemStrings.str_tutorial, true);
+			GameLogic.Instance.eventManager.fireEvent(new PauseWindowEvent(false));
+		}
 	}
 
 	public static class WindowLayout
@@ -235,6 +265,7 @@ namespace ni.ui
 		}
 
 		internal void onWindowDestroyed(UIWindowBaseObject window) { myWindows.Remove(window); }
+		public void addWindow(UIWindowBaseObject window) { if (!myWindows.Contains(window)) myWindows.Add(window); }
 
 		public BaseObject createFogScreen(WindowType type)
 		{

@@ -2,7 +2,7 @@ using ni.ui;
 
 namespace rescueteam.ui
 {
-	public class RescueTeamPauseWindow : UIWindowBaseObject
+	public class RescueTeamPauseWindow : PauseWindow
 	{
 	}
 }
