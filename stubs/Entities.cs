@@ -96,11 +96,12 @@ namespace ni.game.logic
 		public static readonly int uniqueID = nextID();
 		public float myxV2, myyV2, myzV2;
 		public bool ean = true;
-		public readonly Transform transform = new Transform();
+		private readonly Transform myTransform = new Transform();
+		public Transform transform { get { myTransform.localPosition = get(); return myTransform; } }
 		public EETransformData TransformDataComponent { get { return this; } }
 		public Vector3 get() { return new Vector3(myxV2, myyV2, myzV2); }
 		public void set(Vector3 v) { myxV2 = v.x; myyV2 = v.y; myzV2 = v.z; }
-		public void set(float x, float y) { myxV2 = x; myyV2 = y; }
+		public void set(float scaleX, float scaleY) { myTransform.localScale = new Vector3(scaleX, scaleY, 1); }
 	}
 
 	// moves the entity along its points at the speed of its SpeedComponent

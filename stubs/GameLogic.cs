@@ -183,7 +183,7 @@ namespace ni.game.logic
 		{
 			Func<EntityObject> fabric = getRoleFabric(role);
 			EntityObject entity = fabric != null ? fabric() : new EntityObject();
-			if (entity.myDescriptor == null) entity.myDescriptor = new GameObjectDescriptor(role, null);
+			entity.myDescriptor = new GameObjectDescriptor(role, entity.myDescriptor == null ? null : entity.myDescriptor.getRoleType());
 			entity.get<HelperComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<HelperComponent>());
 			entity.get<EETransformData>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EETransformData>());
 			entity.get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).getDrawable().myName = role;

@@ -90,15 +90,18 @@ namespace ni.game.logic
 			}
 		}
 
-		// clicks the first entity of the role: its "click" feature runs
+		// clicks the first entity of the role: its click feature runs
 		public bool clickEntity(Str role)
 		{
 			List<EntityObject> entities = GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(role);
 			GameLogic.Instance.eventManager.fireEvent(new MouseClickEvent());
 			if (entities.Count == 0) return false;
 			FeatureBasedComponent features = entities[0].get<FeatureBasedComponent>();
-			FeatureBase click = features == null ? null : features.myFeatures.getFeature(Str.create("click"));
-			return click != null && click.click(entities[0]);
+			FeatureBase click = features == null ? null : features.myFeatures.Find(f => f.myIsClick);
+			if (click == null) return false;
+			bool isDone = click.click(entities[0]);
+			if (!isDone) Debug.Log("entity " + role + ": click refused");
+			return isDone;
 		}
 	}
 }
@@ -238,8 +241,11 @@ namespace ni.game.based
 			}
 			JsonSerializer.Array triggers = json.getArray("triggers");
 			for (int i = 0; triggers != null && i < triggers.size(); i++) addTrigger(triggers.getItem(i));
+			listenEvents<SpawnEntityEvent>(e => Debug.Log("entity " + EntityUtils.getRole(e.entity) + ": spawned at " + e.entity.get<EETransformData>().get()));
+			listenEvents<ni.game.gameresources.events.ResourcesAddedEvent>(e => Debug.Log("resources added at " + e.myPosition + ": " + string.Join(", ", e.myResources.ConvertAll(r => r.getName() + " " + r.getValue()))));
 			EELevelObject.myWaitForFirstClick = false;
 			onLoaded();
+			if (json.getBool("upgradeBuildings", false) && upgradeAllBuildings()) Debug.Log("buildings upgraded");
 			foreach (Manuscript script in myScripts) script.start();
 		}
 
@@ -296,6 +302,7 @@ namespace ni.game.based
 			foreach (Str component in json.getStrList("components")) entity.add((EntityComponent)Activator.CreateInstance(typeof(EntityComponent).Assembly.GetType("ni.game.logic." + component.String, true)));
 			MeshAnimator drawable = entity.get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).getDrawable();
 			drawable.myName = json.getStr("animator", role);
+			if (json.getBool("shadow", false)) drawable.setShadow(createObject<BaseObject>());
 			JsonSerializer.Array parts = json.getArray("parts");
 			for (int i = 0; parts != null && i < parts.size(); i++) drawable.addPart(parts.getItem(i).getStr("name"));
 			JsonSerializer.Array dots = json.getArray("dots");

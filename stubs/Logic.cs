@@ -60,7 +60,7 @@ namespace ni.game.logic.actions
 
 	public static class ActionFabric
 	{
-		private static readonly Dictionary<Str, ActionBase> ourActions = new Dictionary<Str, ActionBase> { { SystemStrings.str_changeVariables, new ChangeVariablesAction() }, { SystemStrings.str_queueForWork, new QueueForWorkAction() } };
+		private static readonly Dictionary<Str, ActionBase> ourActions = new Dictionary<Str, ActionBase> { { SystemStrings.str_changeVariables, new ChangeVariablesAction() }, { SystemStrings.str_queueForWork, new QueueForWorkAction() }, { Str.create("addLabel"), new AddLabelAction() }, { SystemStrings.str_createObject, new CreateObjectAction() } };
 
 		public static void registerAction(Str name, ActionBase prototype) { ourActions[name] = prototype; }
 		public static bool isRegistered(Str name) { return ourActions.ContainsKey(name); }
@@ -100,14 +100,46 @@ namespace ni.game.logic.actions
 		}
 	}
 
+	// {"type": "addLabel", "label": "..."}: the entity gets the label as a helper role
+	public class AddLabelAction : ActionBase
+	{
+		private Str myLabel;
+		public override ActionBase createInstance() { return new AddLabelAction(); }
+
+		public override void loadFromJson(JsonSerializer json)
+		{
+			base.loadFromJson(json);
+			myLabel = json.getStr("label");
+		}
+
+		public override void process(FeatureBase feature, EntityObject entity, Job complete)
+		{
+			entity.get<HelperComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<HelperComponent>()).myHelperRoles.Add(myLabel);
+			GameLogic.Instance.eventManager.fireEvent(new AddLabelActionEvent(myLabel, entity));
+			complete();
+		}
+	}
+
+	// {"type": "createObject", "object": "role", "dot": "..."}: an entity of the role is made at the dot
 	public class CreateObjectAction : ActionBase
 	{
+		private Str myObject;
+
+		public override void process(FeatureBase feature, EntityObject entity, Job complete)
+		{
+			EntityObject created = GameLogic.Instance.gameObjectDescriptorManager.createAndBindEntity(myObject, false);
+			ni.game.units.UnitsManager.placeEntityAtDot(created, myDot, entity, false);
+			GameLogic.Instance.gameObjectDescriptorManager.bindEntity(created, null, true);
+			GameLogic.Instance.eventManager.fireEvent(new SpawnEntityEvent(created));
+			complete();
+		}
 		private Str myDot;
 
 		public override void loadFromJson(JsonSerializer json)
 		{
 			base.loadFromJson(json);
 			myDot = json.getStr("dot");
+			myObject = json.getStr("object");
 		}
 
 		public Str getDot() { return myDot; }
@@ -153,10 +185,11 @@ namespace ni.game.logic.features
 
 		public Str getName() { return myName; }
 
-		// {"name": "...", "actions": [...]}
+		// {"name": "...", "click": true, "actions": [...]}: a feature named click, or marked so, runs when its entity is clicked
 		public virtual void loadFromJson(JsonSerializer json)
 		{
 			myName = json.getStr("name");
+			myIsClick = json.getBool("click", myName == Str.create("click"));
 			JsonSerializer.Array actions = json.getArray("actions");
 			if (actions == null) return;
 			for (int i = 0; i < actions.size(); i++) myActions.add(ActionFabric.loadFromJson(actions.getItem(i)));
@@ -172,10 +205,13 @@ namespace ni.game.logic.features
 
 		public void doActions(EntityObject entity) { ActionBase.processAllActions(this, myActions, entity, () => { }); }
 
-		// a click: the actions run when the click hook allows them
+		public bool myIsClick;
+
+		// a click: the actions run when the click hook allows them, given whether their conditions are met
 		public bool click(EntityObject entity)
 		{
-			bool allowed = myClickConditionHook == null || myClickConditionHook(entity, this, true);
+			bool conditionsMet = myActions.TrueForAll(a => a.checkAllConditions(entity));
+			bool allowed = myClickConditionHook == null ? conditionsMet : myClickConditionHook(entity, this, conditionsMet);
 			if (allowed)
 			{
 				GameLogic.Instance.eventManager.fireEvent(new DoActionsEvent(this, entity));
@@ -187,7 +223,7 @@ namespace ni.game.logic.features
 
 	public static class FeatureFabric
 	{
-		private static readonly Dictionary<Str, Func<FeatureBase>> ourFabrics = new Dictionary<Str, Func<FeatureBase>> { { Str.create("workerBase"), () => new WorkerBaseFeature() } };
+		private static readonly Dictionary<Str, Func<FeatureBase>> ourFabrics = new Dictionary<Str, Func<FeatureBase>> { { Str.create("workerBase"), () => new WorkerBaseFeature() }, { SystemStrings.str_actorWork, () => new ActorWorkFeature() }, { SystemStrings.str_featuresMenu, () => new FeaturesMenuFeature() } };
 		public static void registerFeatureFabric(Str name, Func<FeatureBase> fabric) { ourFabrics[name] = fabric; }
 		public static bool isRegistered(Str name) { return ourFabrics.ContainsKey(name); }
 
@@ -311,11 +347,21 @@ namespace ni.game.logic
 		public Str myResultName;
 	}
 
+	// the balance of the roles, Config/gameplayCoefficients: {"characterSpeed": {role: k}, "characterWorkTime": {...}, "targetWorkTime": {...}}; 1 where unset
 	public static class GameplayCoefficientsManager
 	{
-		public static float getCharacterSpeedCoefficient(Str role) { return 1f; }
-		public static float getCharacterWorkTimeCoefficient(Str role) { return 1f; }
-		public static float getTargetWorkTimeCoefficient(Str role) { return 1f; }
+		private static JsonSerializer ourCoefficients;
+
+		private static float get(string table, Str role)
+		{
+			if (ourCoefficients == null) ourCoefficients = JsonSerializer.createFromTextFile(Str.create("Config/gameplayCoefficients"), true);
+			JsonSerializer values = ourCoefficients.getObject(table);
+			return values == null || role == null ? 1f : values.getFloat(role.String, 1f);
+		}
+
+		public static float getCharacterSpeedCoefficient(Str role) { return get("characterSpeed", role); }
+		public static float getCharacterWorkTimeCoefficient(Str role) { return get("characterWorkTime", role); }
+		public static float getTargetWorkTimeCoefficient(Str role) { return get("targetWorkTime", role); }
 	}
 }
 
@@ -426,6 +472,7 @@ namespace ni.game.logic.workqueue
 			GameLogic.Instance.gameTimer.CallDelayed((int)(workTime * coefficient), () =>
 			{
 				GameLogic.Instance.eventManager.fireEvent(new FinishWorkOnItemEvent { myEntity = item, myWorker = worker });
+				if (item.myDescriptor != null && item.myDescriptor.getRoleType() == Str.create("building")) GameLogic.Instance.eventManager.fireEvent(new HouseBuildReadyEvent());
 				GameObjectDescriptorManager.bindFeature(item, SystemStrings.str_workCompleted, true);
 				returnToBase(role, worker, item);
 			}, "WorkOnItemJob");
@@ -450,13 +497,15 @@ namespace ni.game.logic.workqueue
 			whenArrived(worker, parked);
 		}
 
+		// once the worker stands at its place and nothing holds its speed at 0 (a landing, a take-off)
 		private static void whenArrived(EntityObject worker, Job then)
 		{
 			EEPathFollower follower = worker.get<EEPathFollower>();
+			SendCharacterTargetSpeedComponent speed = worker.get<SendCharacterTargetSpeedComponent>();
 			Job check = null;
 			check = () =>
 			{
-				if (follower.myIsMoving) return;
+				if (follower.myIsMoving || (speed != null && speed.mySpeedDelegate != null && speed.mySpeedDelegate() == 0)) return;
 				GameLogic.Instance.gameTimer.kill(check);
 				then();
 			};
