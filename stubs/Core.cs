@@ -245,7 +245,6 @@ namespace ni.game.logic
 			return node == null ? def : node.GetValue<T>();
 		}
 
-		public void writeStorage<T>(string key, T value) { getStorage()[key] = JsonValue.Create(value); }
 
 		public void save()
 		{

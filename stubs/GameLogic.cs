@@ -61,10 +61,8 @@ namespace ni.game.logic
 		public readonly Timer globalTimer = new Timer();
 		public readonly Timer gameTimer = new Timer();
 		public readonly Stage stage = new Stage();
-		private bool myIsDestroying;
-
-		public bool isDestroying() { return myIsDestroying; }
-		public void destroy() { myIsDestroying = true; }
+		// the game is never torn down while the host runs it
+		public bool isDestroying() { return false; }
 
 		// one frame: timers, tweens and moving entities advance by the frame's time
 		public void update(float seconds)

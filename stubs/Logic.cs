@@ -424,7 +424,6 @@ namespace ni.game.logic.workqueue
 		public static void unRegisterWorkersAmount(Str role, int amount) { ourWorkers[role] = getWorkersAtBaseCount(role) - amount; }
 		public static int getWorkersAtBaseCount(Str role) { int n; return ourWorkers.TryGetValue(role, out n) ? n : 0; }
 		public static void busyWorker(Str role, EntityObject worker) { ourBusy.Add(worker); }
-		public static bool isBusy(EntityObject worker) { return ourBusy.Contains(worker); }
 
 		public static void tryCancelWorkOnItem(EntityObject item)
 		{

@@ -69,7 +69,6 @@ namespace ni.manuscript
 		public void setCurrentCommand(int index) { myCurrentCommand = index; }
 		public void addAfterCommandExecuteDelegate(AfterCommandExecuteDelegate d) { myAfterCommandDelegates.Add(d); }
 		public void addCompletedListener(Action listener) { myCompletedListeners.Add(listener); }
-		public bool isEnded() { return myIsEnded; }
 
 		public int getLibraryEndTutorialCommandFirstIndex()
 		{
@@ -273,7 +272,6 @@ namespace ni.game.achievements
 			if (ourIsListening && ourConfigName != null) save(ourConfigName);
 			ourIsListening = false;
 		}
-		public static bool isListening() { return ourIsListening; }
 
 		public static void setAchieveCompleted(int id, bool isCompleted)
 		{

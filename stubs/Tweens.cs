@@ -200,7 +200,6 @@ namespace ni.ui
 	public class Storager
 	{
 		public T read<T>(string key, T def) { return GameLogic.Instance.userProfilesManager.readStorage(key, def); }
-		public void write<T>(string key, T value) { GameLogic.Instance.userProfilesManager.writeStorage(key, value); }
 		public void save(bool isForce) { GameLogic.Instance.userProfilesManager.save(); }
 	}
 

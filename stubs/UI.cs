@@ -89,8 +89,6 @@ namespace ni.ui
 			foreach (Action a in myOnHideDelegates.ToArray()) a();
 		}
 
-		public void hide() { hideNow(); }
-
 		public override void destroy()
 		{
 			if (isDestroyed()) return;

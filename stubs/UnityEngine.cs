@@ -162,7 +162,5 @@ namespace UnityEngine
 	public class Camera : Component
 	{
 		public float orthographicSize = 5.4f;
-		public float aspect = 16f / 9f;
-		public int cullingMask = -1;
 	}
 }

@@ -14,13 +14,6 @@ namespace RescueTeam.Tests
 	// The nine level actions of the first commit, run from the entities of Data/Levels/level3.
 	public class ActionTests
 	{
-		private static TestGame startLevel3()
-		{
-			TestGame game = new TestGame();
-			game.input("PLAY_LEVEL_3", "wait:1500", "START", "click:nobody");
-			return game;
-		}
-
 		private static EntityObject entity(string role, int index = 0) { return GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(Str.create(role))[index]; }
 		private static Vector3 position(EntityObject e) { return e.get<EETransformData>().get(); }
 		private static string brainTask(EntityObject e) { BrainComponent brain = e.get<BrainComponent>(); return brain == null || brain.myTask == null ? null : brain.myTask.myName.String; }
@@ -28,7 +21,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void runAroundMovesNearItsPlaceUntilItsWorkIsFinished()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				game.input("click:medicbase", "click:runner");
 				EntityObject runner = entity("runner");
@@ -53,7 +46,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void sendWorkerRunsToTheBlackboardTargetAndActsThere()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				EntityObject fireman = entity("fireman");
 				EntityObject ladder = entity("ladder");
@@ -73,7 +66,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void sendWorkerIgnoringSpotsGoesToTheDotAtTheTargetsDepth()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				EntityObject policeman = entity("policeman");
 				game.input("click:thief");
@@ -87,7 +80,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void saveDotPositionsWaitsForItsConditionThenSavesEachDot()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				EntityObject ladder = entity("ladder");
 				game.input("click:ladder");
@@ -102,7 +95,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void insertBrainAndProcessActionsForObjectSetBrainTasks()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				game.input("click:alarm", "click:bell");
 
@@ -116,7 +109,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void startSnowPutsSnowOnTheGroundLayer()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				game.input("click:cloud");
 
@@ -131,7 +124,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void repeaterRunsItsActionsTheCountOfTheLevelString()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				game.input("click:siren", "wait:650");
 				Assert.Equal(2, game.count("entity siren: brain task wail"));
@@ -144,7 +137,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void createBaseOfWorkerRegistersTheRoleAndItsWorkers()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				List<string> actions = new List<string>();
 				GameLogic.Instance.eventManager.registerListener<ActionEvent>(e => actions.Add(e.ACTION));
@@ -161,7 +154,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void changePartHidesThePartsContainingTheName()
 		{
-			using (TestGame game = startLevel3())
+			using (TestGame game = TestGame.playing(3))
 			{
 				game.input("click:crane");
 

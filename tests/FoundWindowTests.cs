@@ -13,19 +13,12 @@ namespace RescueTeam.Tests
 {
 	public class FoundWindowTests
 	{
-		private static TestGame startLevel1()
-		{
-			TestGame game = new TestGame();
-			game.input("PLAY_LEVEL_1", "wait:1500", "START", "click:nobody");
-			return game;
-		}
-
 		private static string text(BaseObject window, string child) { return window.getChildByName<TextObjectTMP>(child).getText(); }
 
 		[Fact]
 		public void aFoundEvidenceTagShowsTheCollectibleWindowUntilOk()
 		{
-			using (TestGame game = startLevel1())
+			using (TestGame game = TestGame.playing(1))
 			{
 				game.input("click:plant");
 
@@ -47,7 +40,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void theCollectibleWindowWaitsForTutorialsAndClosesWhenTheLevelIsCompleted()
 		{
-			using (TestGame game = startLevel1())
+			using (TestGame game = TestGame.playing(1))
 			{
 				GameLogic.Instance.variablesManager.setVariableValue(ni.game.logic.SystemStrings.str_IsTutorialActive, 1);
 				game.input("click:plant");
@@ -65,7 +58,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void completedAchievementsAreShownInTurnAndKept()
 		{
-			using (TestGame game = startLevel1())
+			using (TestGame game = TestGame.playing(1))
 			{
 				game.input("click:victim", "wait:2600");
 
@@ -110,7 +103,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void evidenceAndCriminalTagFlagsAreKeptInTheProfile()
 		{
-			using (TestGame game = startLevel1())
+			using (TestGame game = TestGame.playing(1))
 			{
 				Assert.False(RescueTeamLogicHelper.isEvidenceWasShown(3));
 				RescueTeamLogicHelper.setEvidenceTagShown(3);

@@ -51,6 +51,14 @@ namespace RescueTeam.Tests
 			boot = example.Program.start();
 		}
 
+		// the game in level n, started: its start window closed and the first click made
+		public static TestGame playing(int level, string profileText = null)
+		{
+			TestGame game = new TestGame(profileText);
+			game.input("PLAY_LEVEL_" + level, "wait:1500", "START", "click:nobody");
+			return game;
+		}
+
 		public void input(params string[] words)
 		{
 			foreach (string word in words) example.Program.input(boot, word);

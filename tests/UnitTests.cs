@@ -13,13 +13,6 @@ namespace RescueTeam.Tests
 	// The units of Data/Levels/level4: speeds, boosters, the helicopter, the lift, gathering, upgrades and sounds.
 	public class UnitTests
 	{
-		private static TestGame startLevel4(string profile = null)
-		{
-			TestGame game = new TestGame(profile);
-			game.input("PLAY_LEVEL_4", "wait:1500", "START", "click:nobody");
-			return game;
-		}
-
 		private static EntityObject entity(string role) { return GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(Str.create(role))[0]; }
 		private static float speed(string role) { return entity(role).get<SpeedComponent>().speedFunction(); }
 		private static float variable(string name) { return GameLogic.Instance.variablesManager.getVariable(Str.create(name)).getValue(); }
@@ -28,7 +21,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void eachCharacterGetsTheSpeedAndWorkTimeOfItsRole()
 		{
-			using (TestGame game = startLevel4())
+			using (TestGame game = TestGame.playing(4))
 			{
 				Assert.Equal(2.2f * 1.25f, speed("fireman"), 4);
 				Assert.Equal(0.8f, entity("fireman").get<UnitGoalComponent>().myCurrentWorkTimeSlowCoefficient(), 4);
@@ -47,7 +40,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void boostersStartAndFinishWhatTheyChange()
 		{
-			using (TestGame game = startLevel4())
+			using (TestGame game = TestGame.playing(4))
 			{
 				List<string> actions = new List<string>();
 				GameLogic.Instance.eventManager.registerListener<ActionEvent>(e => actions.Add(e.ACTION));
@@ -81,7 +74,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void gatheringCollectsTheLabelledItemsWhileItLasts()
 		{
-			using (TestGame game = startLevel4())
+			using (TestGame game = TestGame.playing(4))
 			{
 				game.input("wait:7000", "booster.gather");
 				Assert.Equal(1, played("queue_remove"));
@@ -100,7 +93,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void theHelicopterTakesOffLandsAndDropsItsLuggageAtTheHelipad()
 		{
-			using (TestGame game = startLevel4())
+			using (TestGame game = TestGame.playing(4))
 			{
 				EntityObject helicopter = entity("helicopter");
 				EntityObject victim = entity("roofvictim");
@@ -128,7 +121,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void theFirstLiftBuyerBlocksTheOthersUntilTheLiftIsHome()
 		{
-			using (TestGame game = startLevel4())
+			using (TestGame game = TestGame.playing(4))
 			{
 				List<EntityObject> people = GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(Str.create("manLogicForLiftAvailable"));
 				game.input("click:manLogicForLiftAvailable");
@@ -148,13 +141,13 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void upgradesAndTheForgeCutFireTimes()
 		{
-			using (TestGame game = startLevel4())
+			using (TestGame game = TestGame.playing(4))
 			{
 				Assert.Equal(1, game.count("entity blacksmith: spawned at (2, -5, 0)"));
 				Assert.Equal("10000", game.level<RescueTeamLevel>().getLevelString(Str.create("fire1_1Time")).String);
 			}
 			string forge = "{\"currentUser\":\"newbie\",\"users\":{\"newbie\":{\"newbie_SHOP_ITEM_PURCHASED_3\":true}}}";
-			using (TestGame game = startLevel4(forge))
+			using (TestGame game = TestGame.playing(4, forge))
 			{
 				RescueTeamLevel level = game.level<RescueTeamLevel>();
 				Assert.Equal("8000", level.getLevelString(Str.create("fire1_1Time")).String);
@@ -166,7 +159,7 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void levelSoundsFollowTheWorkAndTheLevelsThreats()
 		{
-			using (TestGame game = startLevel4())
+			using (TestGame game = TestGame.playing(4))
 			{
 				game.input("click:fire", "click:rubble", "click:hut", "wait:25000");
 				Assert.Equal(2, played("queue_add"));
