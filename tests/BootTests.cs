@@ -77,6 +77,34 @@ namespace RescueTeam.Tests
 		}
 
 		[Fact]
+		public void aMissingAchievementsConfigGoesToTheDebugScreen()
+		{
+			string resources = ni.ResourceFiles.root;
+			string copy = Path.Combine(Path.GetTempPath(), "rescueteam-resources-" + System.Guid.NewGuid().ToString("N"));
+			foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories))
+			{
+				string target = Path.Combine(copy, Path.GetRelativePath(resources, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target);
+			}
+			File.Delete(Path.Combine(copy, "Data", "achieve.json"));
+			ni.ResourceFiles.root = copy;
+			try
+			{
+				using (TestGame game = new TestGame())
+				{
+					Assert.Single(GameLogic.Instance.debugScreen.exceptions);
+					Assert.True(game.window<MainMenuWindow>().isActive());
+				}
+			}
+			finally
+			{
+				ni.ResourceFiles.root = resources;
+				Directory.Delete(copy, true);
+			}
+		}
+
+		[Fact]
 		public void theSavedPlayerComesBackWithPurchasesAndAchievements()
 		{
 			string profile = "{\"currentUser\":\"expert\",\"users\":{\"expert\":{\"expert_SHOP_ITEM_PURCHASED_2\":true,\"expert_ACHIEVE_1\":true}}}";
