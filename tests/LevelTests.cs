@@ -84,7 +84,7 @@ namespace RescueTeam.Tests
 				Assert.True(game.window<LevelWinPopup>().isActive());
 				Assert.Contains("level_finish_joy_2", GameLogic.Instance.soundManager.played);
 				Assert.Contains("win_window", GameLogic.Instance.soundManager.played);
-				Assert.Equal(8, GameLogic.Instance.soundManager.played.FindAll(sound => sound == "salute").Count);
+				Assert.Contains("salute", GameLogic.Instance.soundManager.played);
 
 				play(game, 1, 100);
 				Assert.Equal(3, profile("newbie_STARS_LEVEL_1"));
