@@ -20,10 +20,15 @@ namespace ni.game.based
 		// the levels' data files and the resource order of Config/resources
 		public void readData()
 		{
-			if (myResources.Count == 0 && ResourceFiles.exists("Config/resources"))
-			{
-				foreach (JsonNode n in (JsonArray)ResourceFiles.read("Config/resources")) myResources.Add(Str.create((string)n));
-			}
+			if (myResources.Count == 0) myResources.AddRange(readResourceNames());
+		}
+
+		// the game's resources, in their order
+		public static List<Str> readResourceNames()
+		{
+			List<Str> names = new List<Str>();
+			if (ResourceFiles.tryRead("Config/resources") is JsonArray list) foreach (JsonNode n in list) names.Add(Str.create((string)n));
+			return names;
 		}
 
 		public LevelData getLevelData(int levelNum)
@@ -32,7 +37,7 @@ namespace ni.game.based
 			if (!myLevels.TryGetValue(levelNum, out data))
 			{
 				string path = LevelManager.getLevelPath(levelNum);
-				data = ResourceFiles.exists(path) ? new LevelData(new ni.serialization.JsonSerializer(ResourceFiles.read(path) as JsonObject)) : null;
+				data = ResourceFiles.tryRead(path) is JsonObject level ? new LevelData(new ni.serialization.JsonSerializer(level)) : null;
 				myLevels[levelNum] = data;
 			}
 			return data;
@@ -122,7 +127,7 @@ namespace ni.game.based
 
 		public string getText(string key)
 		{
-			if (myStrings == null) myStrings = ResourceFiles.exists("Data/Localization/en") ? (JsonObject)ResourceFiles.read("Data/Localization/en") : new JsonObject();
+			if (myStrings == null) myStrings = ResourceFiles.tryRead("Data/Localization/en") as JsonObject ?? new JsonObject();
 			if (key.Length > 2 && key.StartsWith("%") && key.EndsWith("%"))
 			{
 				JsonNode text = myStrings[key.Substring(1, key.Length - 2)];
@@ -143,12 +148,7 @@ namespace ni.game.based
 	{
 		public List<ni.utils.calc.CalcVarBase> getVariables(Str type)
 		{
-			List<ni.utils.calc.CalcVarBase> list = new List<ni.utils.calc.CalcVarBase>();
-			if (ResourceFiles.exists("Config/resources"))
-			{
-				foreach (JsonNode n in (JsonArray)ResourceFiles.read("Config/resources")) list.Add(new ni.utils.calc.CalcVarBase(Str.create((string)n), 0));
-			}
-			return list;
+			return DataModel.readResourceNames().ConvertAll(name => new ni.utils.calc.CalcVarBase(name, 0));
 		}
 	}
 

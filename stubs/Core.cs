@@ -36,7 +36,6 @@ namespace ni.game.logic
 		private class Task
 		{
 			public Job myJob;
-			public string myName;
 			public int myDelay;
 			public long myDue;
 			public bool myRepeat;
@@ -55,7 +54,7 @@ namespace ni.game.logic
 		public Job CallDelayed(int delay, Job job, string name = null, bool repeat = false, int count = 0)
 		{
 			if (job == null) return null;
-			myTasks.Add(new Task { myJob = job, myName = name, myDelay = delay, myDue = myTime + delay, myRepeat = repeat, myCount = count });
+			myTasks.Add(new Task { myJob = job, myDelay = delay, myDue = myTime + delay, myRepeat = repeat, myCount = count });
 			ourPending.Add(job);
 			ourDelays[job] = delay;
 			return job;

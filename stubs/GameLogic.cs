@@ -80,7 +80,7 @@ namespace ni.game.logic
 	public class Stage : BaseObject
 	{
 		private readonly Timer myTimer = new Timer();
-		public Stage() { gameObject = new GameObject("Stage"); gameObject.transform.gameObject = gameObject; }
+		public Stage() { gameObject = new GameObject("Stage"); }
 		public Timer getTImer() { return myTimer; }
 	}
 
@@ -126,17 +126,13 @@ namespace ni.game.logic
 	{
 		private readonly Str myRole;
 		private readonly Str myRoleType;
-		public readonly List<FeatureBase> myFeatures = new List<FeatureBase>();
+		public readonly FeaturesList myFeatures = new FeaturesList();
 
 		public GameObjectDescriptor(Str role, Str roleType) { myRole = role; myRoleType = roleType; }
 		public Str getRole() { return myRole; }
 		public Str getRoleType() { return myRoleType; }
 
-		public FeatureBase getFeature(Str name)
-		{
-			foreach (FeatureBase f in myFeatures) if (f.getName() == name) return f;
-			return null;
-		}
+		public FeatureBase getFeature(Str name) { return myFeatures.getFeature(name); }
 	}
 
 	public delegate void BindHook(EntityObject entity);

@@ -132,14 +132,8 @@ namespace ni.game.based
 	{
 		public static WeatherObject snow(Str mesh, Str sequence, float a, float b, float c, float d, float e)
 		{
-			WeatherObject weather = createObject(mesh);
-			weather.name = "snow";
-			return weather;
-		}
-
-		private static WeatherObject createObject(Str mesh)
-		{
 			WeatherObject weather = BaseObject.createObject<WeatherObject>();
+			weather.name = "snow";
 			weather.myMesh = mesh;
 			return weather;
 		}
@@ -233,11 +227,8 @@ namespace ni.game.based
 			for (int i = 0; goals != null && i < goals.size(); i++)
 			{
 				JsonSerializer goal = goals.getItem(i);
-				LevelTask task = new LevelTask(goal.getStr("var"), goal.getFloat("value", 1));
-				myTasks.Add(task);
-				ulong id = variables.getVariable(goal.getStr("var")).addValueListener((v, o, n) => checkGoals());
-				CalcVarBase goalVar = variables.getVariable(goal.getStr("var"));
-				addDestroyHandler(() => goalVar.removeValueListener(id));
+				myTasks.Add(new LevelTask(goal.getStr("var"), goal.getFloat("value", 1)));
+				listenVariable(variables.getVariable(goal.getStr("var")), (v, o, n) => checkGoals());
 			}
 			JsonSerializer.Array triggers = json.getArray("triggers");
 			for (int i = 0; triggers != null && i < triggers.size(); i++) addTrigger(triggers.getItem(i));
@@ -258,12 +249,18 @@ namespace ni.game.based
 			JsonNode parameterNode = json.myObject["parameter"];
 			object parameter = parameterNode is JsonValue v && v.TryGetValue(out string text) ? (object)text : parameterNode == null ? null : (object)(int)parameterNode;
 			bool isFired = false;
-			ulong id = variable.addValueListener((var, oldValue, newValue) =>
+			listenVariable(variable, (var, oldValue, newValue) =>
 			{
 				if (isFired || newValue < value) return;
 				isFired = true;
 				GameLogic.Instance.eventManager.fireEvent(new TriggerCompletedEvent(trigger, parameter));
 			});
+		}
+
+		// a listener on the variable for as long as the level lives
+		private void listenVariable(CalcVarBase variable, ValueListener listener)
+		{
+			ulong id = variable.addValueListener(listener);
 			addDestroyHandler(() => variable.removeValueListener(id));
 		}
 
@@ -277,7 +274,6 @@ namespace ni.game.based
 			GameLogic.Instance.eventManager.fireEvent(new TriggerCompletedEvent("levelCompleted", null));
 		}
 
-		// {"role", "roleType", "layer", "x", "y", "z", "animator", "components": ["EELiftCableRenderer", ...], "parts": [{"name"}], "dots": [{"name","x","y","z"}], "helperRoles": [...], "features": [...], "blackboard": {}}
 		// {"key": "text"}, or {"key": "@role"} for the first entity of that role
 		private static void loadBlackboard(EntityObject entity, JsonSerializer json)
 		{
@@ -290,6 +286,7 @@ namespace ni.game.based
 			}
 		}
 
+		// {"role", "roleType", "layer", "x", "y", "z", "animator", "components": ["EELiftCableRenderer", ...], "parts": [{"name"}], "dots": [{"name","x","y","z"}], "helperRoles": [...], "features": [...], "blackboard": {}}
 		private EntityObject loadEntity(JsonSerializer json)
 		{
 			EntityObject entity = new EntityObject();
@@ -314,17 +311,16 @@ namespace ni.game.based
 			HelperComponent helper = entity.get<HelperComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<HelperComponent>());
 			helper.myHelperRoles.AddRange(json.getStrList("helperRoles"));
 			JsonSerializer.Array features = json.getArray("features");
-			FeatureBasedComponent featureComponent = entity.get<FeatureBasedComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<FeatureBasedComponent>());
+			entity.get<FeatureBasedComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<FeatureBasedComponent>()).myFeatures = entity.myDescriptor.myFeatures;
 			for (int i = 0; features != null && i < features.size(); i++)
 			{
 				FeatureBase feature = FeatureFabric.create(features.getItem(i));
-				featureComponent.myFeatures.Add(feature);
+				entity.myDescriptor.myFeatures.Add(feature);
 				if (feature is WorkerBaseFeature workerBase)
 				{
 					workerBase.myWorkerBaseEntity = entity;
 					ni.game.logic.workqueue.UnitWorkQueue.addWorkerBase(workerBase.myRole, workerBase);
 				}
-				entity.myDescriptor.myFeatures.Add(feature);
 			}
 			entity.add(new TargetInfoComponent { myDescriptor = entity.myDescriptor });
 			while (myLayers.Count <= entity.myLayer) myLayers.Add(new CArray<EntityObject>());
@@ -367,7 +363,7 @@ namespace ni.game.based
 		public static float myHelicopterHeight = 2f;
 		public static float myHelicopterSafeArea = 0.5f;
 
-		// an entity of the animator's role, made and bound into the level
+		// an entity of the animator, in the role of its name; binding it is the caller's
 		public static EntityObject createEntityForAnimator(Str animatorName, Str sequence, BaseObject parent = null, SequenceSwitchType type = SequenceSwitchType.Normal)
 		{
 			EntityObject entity = new EntityObject();

@@ -194,9 +194,9 @@ namespace ni.game.briefings
 		{
 			ni.game.based.LevelObject level = ni.game.based.LevelObject.getLevelObject();
 			string path = "Data/Levels/" + windowName + "_" + name;
-			if (!ResourceFiles.exists(path)) return null;
+			if (!(ResourceFiles.tryRead(path) is JsonObject lines)) return null;
 			Dialog dialog = new Dialog();
-			foreach (JsonNode line in (JsonArray)((JsonObject)ResourceFiles.read(path))["lines"]) dialog.myLines.Add((string)line);
+			foreach (JsonNode line in (JsonArray)lines["lines"]) dialog.myLines.Add((string)line);
 			return dialog;
 		}
 

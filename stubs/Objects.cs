@@ -65,25 +65,15 @@ namespace ni.game.based
 		{
 			foreach (Transform t in transform.children.ToArray())
 			{
-				foreach (BaseObject obj in allObjects(t)) yield return obj;
-			}
-		}
-
-		private static IEnumerable<BaseObject> allObjects(Transform t)
-		{
-			if (t.gameObject != null)
-			{
-				BaseObject obj = t.gameObject.GetComponent<BaseObject>();
-				if (obj != null) yield return obj;
+				BaseObject child = t.gameObject == null ? null : t.gameObject.GetComponent<BaseObject>();
+				if (child != null) yield return child;
 			}
 		}
 
 		public T getChildByName<T>(string childName) where T : class
 		{
-			foreach (Transform t in transform.children.ToArray())
+			foreach (BaseObject child in getChildren())
 			{
-				BaseObject child = t.gameObject == null ? null : t.gameObject.GetComponent<BaseObject>();
-				if (child == null) continue;
 				if (child.name == childName && child is T found) return found;
 				T deeper = child.getChildByName<T>(childName);
 				if (deeper != null) return deeper;
@@ -181,10 +171,10 @@ namespace ni.game.based.text
 			myText = text ?? "";
 			ni.ui.UIWindowBaseObject window = null;
 			for (Transform t = transform; t != null && window == null; t = t.parent) window = t.gameObject == null ? null : t.gameObject.GetComponent<ni.ui.UIWindowBaseObject>();
-			if (window != null && window.isActive() && isActive()) Debug.Log("window text: " + window.myWindowPath + " | " + name + ": " + myText);
+			if (window != null && window.isActive() && isActive()) Debug.Log("window text: " + window.name + " | " + name + ": " + myText);
 		}
 		public string getText() { return myText; }
-		public float getTextHeight() { return 0.3f * (1 + myText.Split('\n').Length - 1); }
+		public float getTextHeight() { return 0.3f * myText.Split('\n').Length; }
 		public float getTextWidth() { return 0.15f * myText.Length; }
 		public void setFontStyle(Str style) { myFontStyle = style; }
 		public void setAlignment(string alignment) { myAlignment = alignment; }
@@ -212,7 +202,6 @@ namespace ni.animation.mesh
 		public Str mySequence;
 		public int myFrame;
 		public float myFPS = 30;
-		public readonly Dictionary<Str, float> mySequenceFPS = new Dictionary<Str, float>();
 		private readonly List<MeshPart> myParts = new List<MeshPart>();
 		private BaseObject myShadow;
 
@@ -220,7 +209,7 @@ namespace ni.animation.mesh
 
 		public void setSequence(Str sequence, SequenceSwitchType type) { mySequence = sequence; myFrame = 0; }
 		public void setFrame(int frame) { myFrame = frame; }
-		public void setSequenceFPS(Str sequence, float fps) { if (sequence != null) mySequenceFPS[sequence] = fps; myFPS = fps; }
+		public void setSequenceFPS(Str sequence, float fps) { myFPS = fps; }
 		public float getCurrentSequenceFPS() { return myFPS; }
 		public void setCurrentSequenceFPS(float fps) { myFPS = fps; }
 		public void registerForUpdates() { }

@@ -25,13 +25,12 @@ namespace ni.ui
 		private readonly List<TweenFinished> myFinishListeners = new List<TweenFinished>();
 		protected bool myIsLooped;
 		public bool isFinished;
-		public bool isDestroyed;
 
 		public virtual void start() { isFinished = false; }
 		public void reset() { start(); }
 		public Tween setLooped(bool isLooped) { myIsLooped = isLooped; return this; }
 		public void addFinishListener(TweenFinished listener) { myFinishListeners.Add(listener); }
-		public void destroy(bool isComplete = false) { isDestroyed = true; MF.animator.removeTween(this); }
+		public void destroy(bool isComplete = false) { MF.animator.removeTween(this); }
 
 		// advances by the frame's time; returns the time left over once finished
 		public abstract float step(float seconds);
@@ -171,7 +170,7 @@ namespace ni.ui
 
 	public class GlobalInterface : BaseObject
 	{
-		public GlobalInterface() { gameObject = new GameObject("GlobalInterface"); gameObject.transform.gameObject = gameObject; }
+		public GlobalInterface() { gameObject = new GameObject("GlobalInterface"); }
 		public void addObject(BaseObject obj) { addChild(obj); }
 	}
 

@@ -62,7 +62,7 @@ namespace ni.ui
 			myWindowType = type;
 			name = path == null ? name : path.String;
 			setActive(false);
-			if (path != null && ResourceFiles.exists(path.String)) WindowLayout.build(this, ResourceFiles.read(path.String) as JsonObject);
+			if (path != null) WindowLayout.build(this, ResourceFiles.tryRead(path.String) as JsonObject);
 			onCreated();
 		}
 
@@ -70,7 +70,7 @@ namespace ni.ui
 		{
 			setActive(true);
 			onShow();
-			Debug.Log("window shown: " + (myWindowPath == null ? name : myWindowPath.String) + WindowLayout.describe(this));
+			Debug.Log("window shown: " + name + WindowLayout.describe(this));
 		}
 
 		public void show() { showNow(); }
@@ -85,7 +85,7 @@ namespace ni.ui
 			foreach (Action a in myOnBeforeHideDelegates.ToArray()) a();
 			setActive(false);
 			onHide();
-			Debug.Log("window hidden: " + (myWindowPath == null ? name : myWindowPath.String));
+			Debug.Log("window hidden: " + name);
 			foreach (Action a in myOnHideDelegates.ToArray()) a();
 		}
 
@@ -287,14 +287,7 @@ namespace ni.ui
 		public void setEnabled(bool isEnabled) { myIsEnabled = isEnabled; }
 		public bool isEnabled() { return myIsEnabled; }
 
-		// a click: the button's action event, which the window manager routes back to press(); without an action, press()
-		public void click()
-		{
-			if (!myIsEnabled) return;
-			if (myAction != null) GameLogic.Instance.eventManager.fireEvent(new ActionEvent(myAction, null));
-			else press();
-		}
-
+		// a press: the window manager calls it for the action event of the button's action
 		public void press()
 		{
 			if (!myIsEnabled) return;
@@ -337,7 +330,7 @@ namespace ni.ui
 			{
 				DisplayObject item = createObject<DisplayObject>(this);
 				item.name = "item" + i;
-				if (myTemplate != null && ResourceFiles.exists(myTemplate)) WindowLayout.build(item, ResourceFiles.read(myTemplate) as JsonObject);
+				if (myTemplate != null) WindowLayout.build(item, ResourceFiles.tryRead(myTemplate) as JsonObject);
 				setupItem(i, item);
 			}
 		}

@@ -84,6 +84,9 @@ namespace ni
 
 		public static bool exists(string path) { return File.Exists(getPath(path)); }
 
+		// the file's JSON, or null where there is no such file
+		public static JsonNode tryRead(string path) { return exists(path) ? read(path) : null; }
+
 		public static JsonNode read(string path)
 		{
 			return JsonNode.Parse(File.ReadAllText(getPath(path)), null, new System.Text.Json.JsonDocumentOptions { CommentHandling = System.Text.Json.JsonCommentHandling.Skip, AllowTrailingCommas = true });
