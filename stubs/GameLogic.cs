@@ -180,7 +180,8 @@ namespace ni.game.logic
 			entity.myDescriptor = new GameObjectDescriptor(role, entity.myDescriptor == null ? null : entity.myDescriptor.getRoleType());
 			entity.get<HelperComponent>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<HelperComponent>());
 			entity.get<EETransformData>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EETransformData>());
-			entity.get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).getDrawable().myName = role;
+			ni.animation.mesh.MeshAnimator drawable = entity.get<EEMeshAnimator>(GameLogic.Instance.componentsManager.getEntityComponentTemplateByType<EEMeshAnimator>()).getDrawable();
+			if (fabric == null) drawable.myName = role;
 			if (isBind) bindEntity(entity, null, true);
 			return entity;
 		}

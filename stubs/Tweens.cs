@@ -101,7 +101,8 @@ namespace ni.ui
 	{
 		public static Tween[] create(TextObjectTMP text, bool isLooped, float duration, float from, float to)
 		{
-			return new Tween[] { new TFloat(duration, from, to, null, v => { if (text != null) text.initializeRendererHolder(); }) };
+			if (text != null) text.initializeRendererHolder();
+			return new Tween[] { new TFloat(duration, from, to, null, v => { if (text != null) text.rendererHolder.setAlpha(v); }) };
 		}
 	}
 
@@ -121,7 +122,7 @@ namespace ni.ui
 
 		public Tween createScaleTween(Transform transform, bool isLooped, float from, float to)
 		{
-			return new TFloat(0.5f, from, to, null, v => transform.localScale = new Vector3(v, v, 1)).setLooped(true);
+			return new TFloat(0.5f, from, to, null, v => transform.localScale = new Vector3(v, v, 1)).setLooped(isLooped);
 		}
 
 		public Tween createPopupTween(UIWindowBaseObject window)
