@@ -3,7 +3,7 @@
 //   <ACTION>        a button press, fired as the ActionEvent the button fires (GOTO_MAP, PLAY_LEVEL_1, ...)
 //   click:<role>    a click on the first entity with that role (and the engine's MouseClickEvent)
 //   wait:<ms>       that much game time passes
-//   open:<Window>[:<n>]  opens a window made for the game's other screens and calls its setup with n
+//   open:<Window>   opens one of the windows made for the game's other screens (AnyClickWindow, BonusButtonInfoPopup, LobbyInfoPopup)
 // The save folder is ./save, or the folder named by RESCUETEAM_SAVE.
 using System;
 using ni.game.logic;
@@ -11,7 +11,6 @@ using ni.ui;
 using ni.utils.str;
 using rescueteam;
 using rescueteam.ui;
-using rescueteam.ui.extra;
 using UnityEngine;
 
 namespace example
@@ -56,8 +55,7 @@ namespace example
 			}
 			if (word.StartsWith("open:"))
 			{
-				string[] parts = word.Split(':');
-				open(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 0);
+				open(word.Substring(5));
 			}
 			else if (word.StartsWith("click:"))
 			{
@@ -71,24 +69,11 @@ namespace example
 		}
 	
 		// the windows that the game's other screens open
-		private static void open(string window, int n)
+		private static void open(string window)
 		{
 			WindowManager windows = GameLogic.Instance.windowManager;
 			switch (window)
 			{
-				case "PersonBiographyWindow":
-					PersonBiographyWindow biography = windows.openWindow<PersonBiographyWindow>(Str.create("Data/Windows/ExtraBoxPersonBiography"), WindowType.System, null, false);
-					biography.setup(n);
-					biography.showNow();
-					break;
-				case "FbiFileWindow":
-					FbiFileWindow fbiFile = windows.openWindow<FbiFileWindow>(Str.create("Data/Windows/ExtraBoxFbiFile"), WindowType.System, null, false);
-					fbiFile.setup(n);
-					fbiFile.showNow();
-					break;
-				case "LevelGuideWindow":
-					LevelGuideWindow.openWindow(ni.game.based.LevelObject.getLevelObject() != null).setup(n);
-					break;
 				case "AnyClickWindow":
 					windows.openWindow<AnyClickWindow>(Str.create("Data/Windows/AnyClickWindow"), WindowType.System);
 					break;

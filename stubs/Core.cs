@@ -183,12 +183,15 @@ namespace ni.game.logic
 		public Str getDefaultUserName() { return myCurrentUserName ?? str_defaultUserName; }
 		public Str getCurrentUserName() { return myCurrentUserName; }
 
+		// a player new to the profile starts as a new profile does
 		public void setCurrentUserName(Str name)
 		{
 			if (myProfile == null) loadConfig();
+			bool isNewUser = !(myProfile["users"] is JsonObject users && users.ContainsKey(name.String));
 			myCurrentUserName = name;
 			myProfile["currentUser"] = name.String;
 			save();
+			if (isNewUser) BaseBootManager.Instance?.addGlobalResource();
 		}
 
 		private JsonObject getUserValues()

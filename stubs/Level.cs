@@ -406,7 +406,13 @@ namespace ni.game.logic
 	public static class LogicHelper
 	{
 		public static void removeDarkenFromWindow(UIWindowBaseObject window) { }
-		public static bool isExtraMode() { return false; }
+		// extra mode: the level being played is an extra level
+		public static bool isExtraMode()
+		{
+			LevelObject level = LevelObject.getLevelObject();
+			return level != null && level.getLevelNum() > Extra.ExtraEventLevelNumberStart;
+		}
+
 		public static Str getIconName(Str name) { return Str.create("ico" + name); }
 		public static Str getIcon2Name(Str name) { return Str.create("ico2" + name); }
 
@@ -425,7 +431,7 @@ namespace ni.game.logic
 			string key = userName + "_BEST_TIME_LEVEL_" + levelNum;
 			int best = profiles.getValueOfCurrentUserProfileByKey(key);
 			if (best == 0 || levelTime < best) profiles.setValueOfCurrentUserProfileByKey(key, levelTime);
-			profiles.setValueOfCurrentUserProfileByKey(userName + "_WAS_LAST_PLAYED_LEVEL_COMPLETED", true);
+			profiles.setValueOfCurrentUserProfileByKey(userName + (isExtraMode() ? "_WAS_LAST_PLAYED_EXTRA_LEVEL_COMPLETED" : "_WAS_LAST_PLAYED_LEVEL_COMPLETED"), true);
 		}
 	}
 }

@@ -150,6 +150,33 @@ namespace ni.ui
 		}
 	}
 
+	// the change-player menu: a button for each player that the game registered, its word the player's
+	// name; a press makes that player current, closes the menu and goes back to the main menu
+	public class ChangePlayerWindow : UIWindowBase
+	{
+		protected override void onCreated()
+		{
+			base.onCreated();
+			GlobalResourcesManager players = GameLogic.Instance.globalResourcesManager;
+			for (int i = 0; i < players.getGlobalResourceCount(); i++)
+			{
+				Str player = players.getNameOfResourceAtIndex(i);
+				NIButtonMesh button = createObject<NIButtonMesh>(this);
+				button.name = "Player" + i + "Button";
+				button.myAction = player.String;
+				TextObjectTMP text = createObject<TextObjectTMP>(button);
+				text.name = button.name + "Text";
+				text.setText(player.String);
+				button.addListener(b =>
+				{
+					BaseBootManager.tryToChangePlayer(player);
+					destroy();
+					GameLogic.Instance.eventManager.fireEvent(new ActionEvent("GOTO_MENU", null));
+				});
+			}
+		}
+	}
+
 	public static class WindowLayout
 	{
 		// {"children": [{"name": "...", "type": "text|button|mesh|checkbox|slideArea|object", "text": "...", "action": "...", "children": [...]}]}

@@ -9,9 +9,32 @@ using Xunit;
 
 namespace RescueTeam.Tests
 {
-	// The windows that the game's other screens open, opened as the host's open: word does.
+	// The extras, opened from the collector's edition's extras box; and the windows that the game's
+	// other screens open, opened as the host's open: word does.
 	public class ExtraWindowTests
 	{
+		// the extras box of a player who owns the collector's edition
+		private static TestGame collectorsEdition(string profile = null)
+		{
+			TestGame game = new TestGame(profile);
+			BaseApplication.myIsCollectorMode = true;
+			game.input("EXTRA_WINDOW");
+			return game;
+		}
+
+		[Fact]
+		public void aStandardBuildShowsTheExtrasBoxWithoutExtras()
+		{
+			using (TestGame game = new TestGame())
+			{
+				game.input("EXTRA_WINDOW", "BIOGRAPHY", "FBI_FILES", "LEVEL_GUIDE");
+				Assert.True(game.window<ExtraBoxWindow>("Data/Windows/ExtraBox1").isActive());
+				Assert.Null(game.window<PersonBiographyWindow>());
+				Assert.Null(game.window<FbiFileWindow>());
+				Assert.Null(game.window<LevelGuideWindow>());
+			}
+		}
+
 		private static string text(BaseObject window, string child) { return window.getChildByName<TextObjectTMP>(child).getText(); }
 		private static bool enabled(BaseObject window, string button) { return window.getChildByName<NIButtonMesh>(button).isEnabled(); }
 
@@ -25,9 +48,9 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void personBiographyShowsThePersonAndItsNeighbours()
 		{
-			using (TestGame game = new TestGame())
+			using (TestGame game = collectorsEdition())
 			{
-				game.input("open:PersonBiographyWindow:1");
+				game.input("BIOGRAPHY");
 				PersonBiographyWindow window = game.window<PersonBiographyWindow>();
 				Assert.Equal("%biographyPerson1%", text(window, "secondTitleText"));
 				Assert.Equal("101", text(window, "friendsCountText"));
@@ -43,8 +66,8 @@ namespace RescueTeam.Tests
 				Assert.Equal("%biographyPerson2%", text(window, "secondTitleText"));
 				Assert.Equal("102", text(window, "friendsCountText"));
 
-				game.input("BACK", "open:PersonBiographyWindow:13");
-				window = game.window<PersonBiographyWindow>();
+				for (int i = 2; i < 13; i++) game.input("RIGHT");
+				Assert.Equal("%biographyPerson13%", text(window, "secondTitleText"));
 				Assert.True(enabled(window, "LeftButton"));
 				Assert.False(enabled(window, "RightButton"));
 			}
@@ -53,9 +76,9 @@ namespace RescueTeam.Tests
 		[Fact]
 		public void fbiFileOpensTheNextFileOnlyFromItsLevel()
 		{
-			using (TestGame game = new TestGame())
+			using (TestGame game = collectorsEdition())
 			{
-				game.input("open:FbiFileWindow:1");
+				game.input("FBI_FILES");
 				FbiFileWindow window = game.window<FbiFileWindow>();
 				Assert.Equal("%fbiFile1%", text(window, "secondTitleText"));
 				Assert.Equal("%fbiFileDescription1%", text(window, "descriptionText"));
@@ -64,14 +87,12 @@ namespace RescueTeam.Tests
 			}
 			string profile = "{\"currentUser\":\"newbie\",\"users\":{\"newbie\":{";
 			for (int level = 1; level <= 9; level++) profile += (level > 1 ? "," : "") + "\"newbie_STARS_LEVEL_" + level + "\":1";
-			using (TestGame game = new TestGame(profile + "}}}"))
+			using (TestGame game = collectorsEdition(profile + "}}}"))
 			{
-				game.input("open:FbiFileWindow:1");
+				game.input("FBI_FILES");
 				Assert.True(enabled(game.window<FbiFileWindow>(), "RightButton"));
 				game.input("RIGHT");
 				Assert.Equal("%fbiFile2%", text(game.window<FbiFileWindow>(), "secondTitleText"));
-				Assert.False(enabled(game.window<FbiFileWindow>(), "RightButton"));
-				game.input("BACK", "open:FbiFileWindow:7");
 				Assert.False(enabled(game.window<FbiFileWindow>(), "RightButton"));
 			}
 		}
@@ -80,9 +101,9 @@ namespace RescueTeam.Tests
 		public void levelGuideShowsStarsTimesAndResourcesOfTheLevel()
 		{
 			string profile = "{\"currentUser\":\"newbie\",\"users\":{\"newbie\":{\"newbie_STARS_LEVEL_1\":2,\"newbie_BEST_TIME_LEVEL_1\":65000}}}";
-			using (TestGame game = new TestGame(profile))
+			using (TestGame game = collectorsEdition(profile))
 			{
-				game.input("open:LevelGuideWindow:1");
+				game.input("LEVEL_GUIDE");
 				LevelGuideWindow window = game.window<LevelGuideWindow>();
 				Assert.Equal("Guide to level 1", text(window, "levelGuideLabel"));
 				Assert.Equal("Level 1", text(window, "secondTitleText"));

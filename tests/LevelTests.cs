@@ -98,15 +98,49 @@ namespace RescueTeam.Tests
 			}
 		}
 
+		private static string userName(TestGame game) { return game.window<MainMenuWindow>("Data/Windows/mainMenuStandard").getChildByName<TextObjectTMP>("UserName").getText(); }
+
 		[Fact]
-		public void theExpertModeGetsNoNewbieTime()
+		public void aChosenPlayerPlaysWithValuesOfItsOwnAndNoNewbieTime()
 		{
-			string profile = "{\"currentUser\":\"expert\",\"users\":{}}";
-			using (TestGame game = new TestGame(profile))
+			using (TestGame game = new TestGame())
 			{
+				game.input("CHANGE_PLAYER", "expert");
+				Assert.Null(game.window<RescueTeamChangePlayerWindow>());
+				Assert.Equal("expert", userName(game));
+				Assert.Equal(500, profile("expert_SHOP_POINTS"));
+
 				play(game, 1, 25000);
-				Assert.Equal(2, GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey("expert_STARS_LEVEL_1"));
+				Assert.Equal(2, profile("expert_STARS_LEVEL_1"));
+				Assert.Equal(502, profile("expert_SHOP_POINTS"));
 				Assert.Equal(20000, game.level<RescueTeamLevel>().getLevel3StarsTime());
+				Assert.True(AchieveManager.getAchieve(0).getCompleted());
+
+				game.input("GOTO_MENU", "CHANGE_PLAYER", "newbie");
+				Assert.Equal("newbie", userName(game));
+				Assert.Equal(0, profile("newbie_STARS_LEVEL_1"));
+				Assert.Equal(500, profile("newbie_SHOP_POINTS"));
+				Assert.False(AchieveManager.getAchieve(0).getCompleted());
+			}
+		}
+
+		[Fact]
+		public void anExtraLevelIsSavedAsTheLastExtraLevel()
+		{
+			using (TestGame game = new TestGame())
+			{
+				game.input("GOTO_EXTRA_MAP");
+				play(game, 103, 100);
+				Assert.Equal(103, profile("newbie_LAST_PLAYED_EXTRA_LEVEL"));
+				Assert.Equal(1, game.count("profile: newbie_WAS_LAST_PLAYED_EXTRA_LEVEL_COMPLETED = false"));
+				Assert.True(GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey("newbie_WAS_LAST_PLAYED_EXTRA_LEVEL_COMPLETED", false));
+				Assert.Equal(3, profile("newbie_STARS_LEVEL_103"));
+				Assert.Null(GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKeyAsStr("newbie_LAST_PLAYED_LEVEL"));
+				Assert.True(LogicHelper.isExtraMode());
+
+				game.input("RETURN_TO_MAP");
+				Assert.False(LogicHelper.isExtraMode());
+				Assert.True(game.window<UIWindowBase>("Data/Windows/mapExtra").isActive());
 			}
 		}
 

@@ -46,7 +46,7 @@ namespace RescueTeam.Tests
 					new[] { "GOTO_EVIDENCE", "Data/Windows/evidence" }, new[] { "GOTO_CRIMINAL_TAGS", "Data/Windows/criminalTags" },
 					new[] { "GOTO_OPTIONS", "Data/Windows/options" }, new[] { "GOTO_ACHIEVES", "Data/Windows/achieves" },
 					new[] { "GOTO_SCIENCE", "Data/Windows/ShopBox" }, new[] { "GOTO_AUTHORS", "Data/Windows/authors" },
-					new[] { "EXTRA_WINDOW", "Data/Windows/ExtraBox1" }, new[] { "CHANGE_PLAYER", "Data/Windows/changePlayerWindow" } };
+					new[] { "CHANGE_PLAYER", "Data/Windows/changePlayerWindow" } };
 				foreach (string[] button in buttons)
 				{
 					game.input(button[0]);

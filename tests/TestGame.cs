@@ -86,6 +86,7 @@ namespace RescueTeam.Tests
 		{
 			GameLogic.Instance.levelManager.unloadCurrent();
 			foreach (KeyValuePair<FieldInfo, object> field in ourStartValues) field.Key.SetValue(null, field.Value);
+			ni.game.based.BaseApplication.myIsCollectorMode = false;
 			Console.SetOut(myConsole);
 			Directory.Delete(saveFolder, true);
 		}

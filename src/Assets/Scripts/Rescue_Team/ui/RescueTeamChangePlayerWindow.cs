@@ -2,7 +2,7 @@ using ni.ui;
 
 namespace rescueteam.ui
 {
-	public class RescueTeamChangePlayerWindow : UIWindowBase
+	public class RescueTeamChangePlayerWindow : ChangePlayerWindow
 	{
 	}
 }
