@@ -19,10 +19,12 @@ namespace RescueTeam.Tests
 	{
 		private static readonly Dictionary<FieldInfo, object> ourStartValues = new Dictionary<FieldInfo, object>();
 
-		// the values the game's static fields have when their types are initialized
+		// the values the static fields of the game and of the engine stand-in have when their types are initialized
 		static TestGame()
 		{
-			foreach (Type type in typeof(RescueTeamBootManager).Assembly.GetTypes())
+			List<Type> types = new List<Type>(typeof(RescueTeamBootManager).Assembly.GetTypes());
+			types.AddRange(typeof(GameLogic).Assembly.GetTypes());
+			foreach (Type type in types)
 			{
 				if (type.IsGenericTypeDefinition) continue;
 				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
@@ -86,7 +88,6 @@ namespace RescueTeam.Tests
 		{
 			GameLogic.Instance.levelManager.unloadCurrent();
 			foreach (KeyValuePair<FieldInfo, object> field in ourStartValues) field.Key.SetValue(null, field.Value);
-			ni.game.based.BaseApplication.myIsCollectorMode = false;
 			Console.SetOut(myConsole);
 			Directory.Delete(saveFolder, true);
 		}
