@@ -88,10 +88,9 @@ namespace RescueTeam.Tests
 				File.Copy(file, target);
 			}
 			File.Delete(Path.Combine(copy, "Data", "achieve.json"));
-			ni.ResourceFiles.root = copy;
 			try
 			{
-				using (TestGame game = new TestGame())
+				using (TestGame game = new TestGame(null, copy))
 				{
 					Assert.Single(GameLogic.Instance.debugScreen.exceptions);
 					Assert.True(game.window<MainMenuWindow>().isActive());
@@ -99,7 +98,6 @@ namespace RescueTeam.Tests
 			}
 			finally
 			{
-				ni.ResourceFiles.root = resources;
 				Directory.Delete(copy, true);
 			}
 		}

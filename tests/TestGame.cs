@@ -40,8 +40,10 @@ namespace RescueTeam.Tests
 		public readonly StringWriter output = new StringWriter();
 		private readonly TextWriter myConsole = Console.Out;
 
-		public TestGame(string profileText = null)
+		// resources: a folder of the game's data in place of the program's own
+		public TestGame(string profileText = null, string resources = null)
 		{
+			if (resources != null) ni.ResourceFiles.root = resources;
 			Directory.CreateDirectory(saveFolder);
 			if (profileText != null) File.WriteAllText(Path.Combine(saveFolder, "profile.json"), profileText);
 			UserProfilesManager.saveFolder = saveFolder;
