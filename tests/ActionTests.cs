@@ -3,6 +3,7 @@ using ni.ai.b3;
 using ni.animation.mesh;
 using ni.game.based;
 using ni.game.logic;
+using ni.game.logic.actions;
 using ni.game.logic.workqueue;
 using ni.utils.str;
 using rescueteam;
@@ -78,6 +79,19 @@ namespace RescueTeam.Tests
 		}
 
 		[Fact]
+		public void sendWorkerWithoutAQueuedEventCompletesAtOnce()
+		{
+			using (TestGame game = TestGame.playing(3))
+			{
+				EntityObject fireman = entity("fireman");
+				fireman.add(new QueueEventComponent());
+				int completions = 0;
+				ActionBase.processAllActions(null, fireman.get<FeatureBasedComponent>().myFeatures.getFeature(Str.create("work")).myActions, fireman, () => completions++);
+				Assert.Equal(1, completions);
+			}
+		}
+
+		[Fact]
 		public void saveDotPositionsWaitsForItsConditionThenSavesEachDot()
 		{
 			using (TestGame game = TestGame.playing(3))
@@ -131,6 +145,13 @@ namespace RescueTeam.Tests
 
 				game.input("wait:2000");
 				Assert.Equal(3, game.count("entity siren: brain task wail"));
+
+				EntityObject siren = entity("siren");
+				int completions = 0;
+				ActionBase.processAllActions(null, siren.get<FeatureBasedComponent>().myFeatures.getFeature(Str.create("click")).myActions, siren, () => completions++);
+				game.input("wait:2000");
+				Assert.Equal(6, game.count("entity siren: brain task wail"));
+				Assert.Equal(1, completions);
 			}
 		}
 

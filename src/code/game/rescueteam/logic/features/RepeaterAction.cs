@@ -73,7 +73,7 @@ namespace rescueteam.logic.features {
 
 				if (itemData[0] == myVar.ToString()) {
 					GameLogic.Instance.gameTimer.CallDelayed(delayBetweenRepeat, () => {
-						ActionBase.processAllActions(feature, myActions, entity, complete);
+						ActionBase.processAllActions(feature, myActions, entity, () => {});
 					}, "RepeaterAction", true, NIMathUtils.ParseToInt(itemData[1]));
 
 					break;

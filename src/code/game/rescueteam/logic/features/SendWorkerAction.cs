@@ -82,6 +82,7 @@ namespace rescueteam.logic.features {
 			EEMeshAnimator animator = entity.get<EEMeshAnimator>(EEMeshAnimator.uniqueID);
 
 			if (entityEvent == null) {
+				complete.Invoke();
 				return;
 			}
 
