@@ -7,12 +7,6 @@ namespace rescueteam
 	using ni.utils.calc;
 	using ni.utils.str;
 
-	public enum ShopItems
-	{
-		FORGE = 3,
-		OXIGENIZER_OLD = 5
-	}
-
 	public partial class RescueTeamLevel
 	{
 		// the buildings of the production role work faster by the coefficient
