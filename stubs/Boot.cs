@@ -55,7 +55,7 @@ namespace ni.game.based
 		public object getVariableValue(Str name)
 		{
 			ni.serialization.JsonSerializer values = myJson.getObject("startValues");
-			return values == null || !values.has(name.String) ? null : (object)values.getFloat(name.String, 0);
+			return values == null || !values.has(name.String) ? null : values.getFloat(name.String, 0);
 		}
 	}
 

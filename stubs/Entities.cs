@@ -179,7 +179,7 @@ namespace ni.game.logic
 
 	public class EETintColor : EntityComponent
 	{
-		public bool tc;
+		public bool myIsEnabled;
 	}
 
 	public class EEWaterRenderer : EntityComponent

@@ -247,7 +247,7 @@ namespace ni.game.based
 			float value = json.getFloat("value", 1);
 			string trigger = json.getString("trigger", "");
 			JsonNode parameterNode = json.myObject["parameter"];
-			object parameter = parameterNode is JsonValue v && v.TryGetValue(out string text) ? (object)text : parameterNode == null ? null : (object)(int)parameterNode;
+			object parameter = parameterNode is JsonValue v && v.TryGetValue(out string text) ? text : parameterNode == null ? null : (int)parameterNode;
 			bool isFired = false;
 			listenVariable(variable, (var, oldValue, newValue) =>
 			{
@@ -281,7 +281,7 @@ namespace ni.game.based
 			foreach (string key in json.keys())
 			{
 				string value = json.getString(key, "");
-				object item = value.StartsWith("@") ? (object)GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(Str.create(value.Substring(1)))[0] : Str.create(value);
+				object item = value.StartsWith("@") ? GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(Str.create(value.Substring(1)))[0] : Str.create(value);
 				EntityUtils.setBlackboardValue(entity, Str.create(key), item);
 			}
 		}

@@ -192,7 +192,6 @@ namespace ni.game.briefings
 
 		public static Dialog getDialog(Str windowName, Str name)
 		{
-			ni.game.based.LevelObject level = ni.game.based.LevelObject.getLevelObject();
 			string path = "Data/Levels/" + windowName + "_" + name;
 			if (!(ResourceFiles.tryRead(path) is JsonObject lines)) return null;
 			Dialog dialog = new Dialog();

@@ -267,9 +267,8 @@ namespace rescueteam
 			MF.windowsHelperLogic.processForeword(getWindowName(), () => {
 				Job processBriefingJob = MF.windowsHelperLogic.getBriefingCompletedDelegate();
 				if (processBriefingJob != null) {
-					Job processBriefingJobLocal = processBriefingJob;
 					MF.windowsHelperLogic.setBriefingCompletedDelegate(null);
-					processBriefingJobLocal();
+					processBriefingJob();
 					return;
 				}
 
@@ -691,7 +690,7 @@ namespace rescueteam
 				}
 
 				// heli is finishing work
-				if (EntityUtils.getRole((EntityObject)evt.myWorker).String.Contains("helicopter"))
+				if (EntityUtils.getRole(evt.myWorker).String.Contains("helicopter"))
 				{
 					SendCharacterTargetSpeedDelegate speedOriginalDelegate = evt.myWorker.get<SendCharacterTargetSpeedComponent>().mySpeedDelegate;
 					
@@ -737,7 +736,7 @@ namespace rescueteam
 
 			listenEvents<SendCharacterToBaseEvent>((evt) =>
 			{
-				if (EntityUtils.getRole((EntityObject)evt.myEntity).String.Contains("helicopter"))
+				if (EntityUtils.getRole(evt.myEntity).String.Contains("helicopter"))
 				{
 					EEPathFollower pathFollowerComponent = evt.myEntity.get<EEPathFollower>();
 					int lastPoint = pathFollowerComponent.myPoints.Count;
@@ -786,7 +785,7 @@ namespace rescueteam
 			});
 
 			listenEvents<WorkerBaseFeatureEvent>((evt) => {
-				if (EntityUtils.getRole((EntityObject)evt.myWorker).String.Contains("helicopter"))
+				if (EntityUtils.getRole(evt.myWorker).String.Contains("helicopter"))
 				{
 					List<EntityObject> workerBaseEntities = GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(RescueTeamStrings.str_helipad1);
 					if (workerBaseEntities.Count > 0)
@@ -1055,7 +1054,7 @@ namespace rescueteam
 			mySpecialSelector.setActive(true);
 
 			EETintColor reusableTC =  mySpecialSelector.getEntity().get<EETintColor>();
-			reusableTC.tc = true;
+			reusableTC.myIsEnabled = true;
 			highLightRenderComponent.SetEntStencil(true);
 		}
 
@@ -1067,7 +1066,7 @@ namespace rescueteam
 				MF.globalInterface.addObject(mySpecialSelector);
 
 				EETintColor reusableTC =  mySpecialSelector.getEntity().get<EETintColor>();
-				reusableTC.tc = false;
+				reusableTC.myIsEnabled = false;
 				mySpecialSelector.getEntity().get<EEHighlightRenderer>().SetEntStencil(false);
 
 				mySpecialSelector.setActive(false);
@@ -1232,21 +1231,21 @@ namespace rescueteam
 
 		private void createFlashOverResource(EntityObject entity)
 		{
-			EntityObject reusableQ = GameLogic.Instance.gameObjectDescriptorManager.createAndBindEntity(str_effectResPickupName, false);
+			EntityObject reusableEntity = GameLogic.Instance.gameObjectDescriptorManager.createAndBindEntity(str_effectResPickupName, false);
 
-			MeshAnimator reusableMeshAnimator = reusableQ.get<EEMeshAnimator>().getDrawable();
+			MeshAnimator reusableMeshAnimator = reusableEntity.get<EEMeshAnimator>().getDrawable();
 			reusableMeshAnimator.rendererHolder.setHSBA(new Vector4(0, 0, 0, 0));
 			reusableMeshAnimator.rendererHolder.updateShader();
 
-			EETransformData reusableTransformData = reusableQ.get<EETransformData>();
+			EETransformData reusableTransformData = reusableEntity.get<EETransformData>();
 			EETransformData entityTransformData = entity.get<EETransformData>();
 			reusableTransformData.set(entityTransformData.get());
 			
-			UnitsManager.placeEntityAtDot(reusableQ, str_effectDotName, entity, false, 0f, 0f, -0.001f);
+			UnitsManager.placeEntityAtDot(reusableEntity, str_effectDotName, entity, false, 0f, 0f, -0.001f);
 
 			reusableTransformData.set (0.5f, 0.5f);
-			GameLogic.Instance.gameObjectDescriptorManager.bindEntity(reusableQ, null, true);
-			GameLogic.Instance.eventManager.fireEvent(new SpawnEntityEvent(reusableQ));
+			GameLogic.Instance.gameObjectDescriptorManager.bindEntity(reusableEntity, null, true);
+			GameLogic.Instance.eventManager.fireEvent(new SpawnEntityEvent(reusableEntity));
 		}
 		
 		private void gatherItems()
