@@ -59,7 +59,7 @@ namespace example
 			}
 			else if (word.StartsWith("click:"))
 			{
-				GameLogic.Instance.levelManager.clickEntity(ni.utils.str.Str.create(word.Substring(6)));
+				GameLogic.Instance.levelManager.clickEntity(Str.create(word.Substring(6)));
 			}
 			else
 			{

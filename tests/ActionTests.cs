@@ -12,7 +12,7 @@ using Xunit;
 
 namespace RescueTeam.Tests
 {
-	// The nine level actions of the first commit, run from the entities of Data/Levels/level3.
+	// The nine level actions, run from the entities of Data/Levels/level3.
 	public class ActionTests
 	{
 		private static EntityObject entity(string role, int index = 0) { return GameLogic.Instance.gameObjectDescriptorManager.getEntitiesWithRole(Str.create(role))[index]; }
