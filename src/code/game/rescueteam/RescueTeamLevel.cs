@@ -435,7 +435,7 @@ namespace rescueteam
 			});
 
 			CalcVarBase workerVar = GameLogic.Instance.variablesManager.getVariable (SystemStrings.str_worker);
-			UnitWorkQueue.registerWorkersAmount(SystemStrings.str_worker, (int)(float)workerVar.getValue ());
+			UnitWorkQueue.registerWorkersAmount(SystemStrings.str_worker, (int)workerVar.getValue ());
 
 			listenEvents<BoosterEvent> ((evt) => {
 				if (evt.isStarted) {
@@ -890,7 +890,7 @@ namespace rescueteam
 			tween = new TFloat (A.d.c("helicopterLandingTime") / myHelicopterRunSpeedCoeff, 0.0f, 1.0f, TweenFunctions.linear, (value) => {
 				float fvalue = (float)value;
 				transformDataComponent.myxV2 = x0 + fvalue * (targetPos.x - x0 + landingDistance);
-				transformDataComponent.myyV2 = y0 + fvalue * ((float)(targetPos.y - y0));
+				transformDataComponent.myyV2 = y0 + fvalue * (targetPos.y - y0);
 				if (shadow != null) {
 					shadow.transform.localPosition = new Vector3 (shadowOriginalPosition.x, shadowOriginalPosition.y + fvalue * EELevelObject.myHelicopterHeight, shadowOriginalPosition.z);
 				}

@@ -25,10 +25,10 @@ namespace rescueteam.logic {
 		};
 
 		public static CalcVarBase getFirstChangedVariable(GameObjectDescriptor gameObjectDescriptor, Str feature, Str varName = null) {
-			FeatureBase myunitesFeature = gameObjectDescriptor.getFeature(feature);
+			FeatureBase gameObjectFeature = gameObjectDescriptor.getFeature(feature);
 
-			if (myunitesFeature != null) {
-				return getFirstChangedVariable(myunitesFeature.getActionsByType(SystemStrings.str_changeVariables), varName);
+			if (gameObjectFeature != null) {
+				return getFirstChangedVariable(gameObjectFeature.getActionsByType(SystemStrings.str_changeVariables), varName);
 			}
 
 			return null;
@@ -156,13 +156,13 @@ namespace rescueteam.logic {
 		}
 
 		public static bool isEvidenceWasShown(int evidenceIndex) {
-			string s = GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
-			return GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(s, false);
+			string saveName = GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
+			return GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey(saveName, false);
 		}
 
 		public static void setEvidenceTagShown(int evidenceIndex) {
-			string s = GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
-			GameLogic.Instance.userProfilesManager.setValueOfCurrentUserProfileByKey(s, true);
+			string saveName = GameLogic.Instance.userProfilesManager.getCurrentUserName()?.ToString() + "_EVIDENCE_SHOWN_" + evidenceIndex.ToString();
+			GameLogic.Instance.userProfilesManager.setValueOfCurrentUserProfileByKey(saveName, true);
 		}
 
 		public static C.I<Str, Str> myCraftMap = new C.I<Str, Str>();
