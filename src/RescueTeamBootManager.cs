@@ -423,6 +423,7 @@ namespace rescueteam
         
         private void completeLevel()
         {
+            float realtimeAtStart = Time.realtimeSinceStartup;
             BaseObject fogScreen = GameLogic.Instance.windowManager.createFogScreen(WindowType.SystemTop);
             fogScreen.name = "fog: levelCompleted";
             
@@ -484,7 +485,6 @@ namespace rescueteam
             showUI(true);
 
             int completeDelay = Utils.getIntSourceConstant("levelCompletedWaitUserInteract");
-            float realtimeAtStart = Time.realtimeSinceStartup;
             int freezedTime = (int)((Time.realtimeSinceStartup - realtimeAtStart) * 1000);
             
             int delay = completeDelay - freezedTime;

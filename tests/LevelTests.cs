@@ -98,6 +98,18 @@ namespace RescueTeam.Tests
 			}
 		}
 
+		[Fact]
+		public void theWinPopupWaitsLessTheTimeThatCompletingTheLevelTook()
+		{
+			using (TestGame game = new TestGame())
+			{
+				// the level's completion takes a second of real time
+				GameLogic.Instance.eventManager.registerListener<ActionEvent>(e => { if (e.ACTION == "levelCompleted") UnityEngine.Time.realtimeSinceStartup += 1; });
+				game.input("PLAY_LEVEL_1", "wait:1500", "START", "click:nobody", "click:victim", "click:victim2", "wait:2600");
+				Assert.True(game.window<LevelWinPopup>().isActive());
+			}
+		}
+
 		private static string userName(TestGame game) { return game.window<MainMenuWindow>("Data/Windows/mainMenuStandard").getChildByName<TextObjectTMP>("UserName").getText(); }
 
 		[Fact]
@@ -191,6 +203,18 @@ namespace RescueTeam.Tests
 
 				Assert.True(GameLogic.Instance.userProfilesManager.getValueOfCurrentUserProfileByKey("newbie_ACHIEVE_0", false));
 				Assert.False(RescueTeamBootManager.myLevelMainUIWindow.isActive());
+			}
+		}
+
+		[Fact]
+		public void aLevelLeftBeforeItsStartDialogNoLongerHearsThePauseWindow()
+		{
+			using (TestGame game = new TestGame())
+			{
+				game.input("PLAY_LEVEL_1", "GOTO_MENU");
+				ni.game.tutorial.TutorialManager.openFogScreen();
+				game.input("PAUSE_GAME");
+				Assert.True(ni.game.tutorial.TutorialManager.isFogScreenOpened());
 			}
 		}
 

@@ -406,6 +406,11 @@ namespace rescueteam
 						myGameplayPauseEventListenerHolder.unlisten();
 						myGameplayPauseEventListenerHolder = null;
 					}
+					if (myPauseWindowListener != null)
+					{
+						myPauseWindowListener.unlisten();
+						myPauseWindowListener = null;
+					}
 
 					removeSpecialSelector ();
 

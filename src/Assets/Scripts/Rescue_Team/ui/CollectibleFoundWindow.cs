@@ -70,6 +70,7 @@ namespace rescueteam.ui
 						descriptionText.setText("%" + evt.myCollectibleName + "%");
 						if (myOkButton != null)
 						{
+							myOkButton.removeAllListeners();
 							myOkButton.addListener((btn) => { cancelShow(); });
 						}
 
